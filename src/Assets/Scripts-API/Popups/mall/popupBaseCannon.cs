@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class popupBaseCannon : popupBase
+{
+	public virtual void buildInfo(GunTypes gunType)
+	{
+
+	}
+}

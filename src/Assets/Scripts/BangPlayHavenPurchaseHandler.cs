@@ -1,0 +1,13 @@
+using UnityEngine;
+using AssemblyCSharp;
+using Thinksquirrel.CoreUtilities;
+
+/// <summary>
+/// Game responsible for handling purchases made through PlayHaven.
+/// </summary>
+public class BangPlayHavenPurchaseHandler : MonoBehaviour 
+{
+    void Awake() 
+    {
+    }
+}

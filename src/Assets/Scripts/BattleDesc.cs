@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BattleDesc
+{
+    public static ManowarTypes playerManowar;
+}

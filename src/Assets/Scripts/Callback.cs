@@ -1,0 +1,4 @@
+/// <summary>
+/// Callback method
+/// </summary>
+public delegate void Callback();

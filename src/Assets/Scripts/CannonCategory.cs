@@ -1,0 +1,9 @@
+/// <summary>
+/// CannonCategory
+/// </summary>
+public enum CannonCategory
+{
+    gaub = 1,
+    mortira,
+    speed
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class BonusSystemHelper : MonoBehaviour {
+	
+	void Start () {
+	
+	}
+	
+
+	void Update () {
+	
+	}
+}

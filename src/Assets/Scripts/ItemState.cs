@@ -1,0 +1,9 @@
+/// <summary>
+/// Item state
+/// </summary>
+public enum ItemState
+{
+    NORMAL = 0,
+    EQUIPPED,
+    BUYED
+}

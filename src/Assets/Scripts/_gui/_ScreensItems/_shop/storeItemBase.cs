@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class storeItemBase : MonoBehaviour
+{
+	public ItemState state;
+
+	private FontSettings fsettings;
+
+	protected virtual void init()
+	{
+		fsettings = StringsManager.instance.getFontSettings();
+	}
+
+	protected virtual void makeRelativeSize(UILabel label)
+	{
+		label.transform.localScale = new Vector3(label.transform.localScale.x * fsettings.scale.x, label.transform.localScale.y * fsettings.scale.y, 1f);
+		label.transform.localPosition = new Vector3(label.transform.localPosition.x + fsettings.offset.x, label.transform.localPosition.y + fsettings.offset.y, label.transform.localPosition.z);
+	}
+}

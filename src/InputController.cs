@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class InputController : MonoBehaviour
+{
+	private void Start ()
+	{
+	}
+	
+	private void Update ()
+	{
+	}
+}

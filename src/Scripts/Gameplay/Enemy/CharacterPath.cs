@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CharacterPath : MonoBehaviour
+{
+	public string pathID;
+	
+	public GameObject[] waypoints;
+}
