@@ -1,5 +1,4 @@
 using UnityEngine;
-using thelab;
 
 /// <summary>
 /// Game responsible for managing state and logic around all Playhaven calls

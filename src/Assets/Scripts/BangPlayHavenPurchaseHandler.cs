@@ -1,6 +1,5 @@
 using UnityEngine;
 using AssemblyCSharp;
-using Thinksquirrel.CoreUtilities;
 
 /// <summary>
 /// Game responsible for handling purchases made through PlayHaven.

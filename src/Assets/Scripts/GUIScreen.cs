@@ -13,5 +13,6 @@ public enum GUIScreen
     SingleplayerInventory  = 7,
     SingleplayerCannons    = 8,
     SingleplayerManowars   = 9,
-    Company                = 10          
+    Company                = 10,
+    Credits                = 11
 }

@@ -1,5 +1,4 @@
 using AssemblyCSharp;
-using Thinksquirrel.CoreUtilities;
 using UnityEngine;
 
 

@@ -349,7 +349,7 @@ public class BulletSpawner : MonoBehaviour
 		CancelInvoke("startProjectile");
 		//Если обучение запущено то перезарядка 1 секунда
 		if (TutorialManager.instance.enabledNow
-			&& isPlayer && TutorialManager.instance.currentStage < TutorialStage.CAMERA_TO_CANNON1_STAGE)
+			&& isPlayer && TutorialManager.instance.currentStage < TutorialStage.CANNON_SELECT_STAGE2)
 			Invoke("setReady", 1f);
 		else
 			Invoke("setReady", reloadTime);

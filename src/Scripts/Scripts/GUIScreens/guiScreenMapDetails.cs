@@ -53,7 +53,7 @@ public class guiScreenMapDetails : guiScreenBase {
 		string npcext_ = "Textures/Maps/map" + (_currentChapter+1);
 		_mapBackground.material.mainTexture = (Texture2D)Resources.Load(npcext_);
 		_levelInChapter = 5;
-		if(PlayerProfile.currentDifficulty == Difficulty.Easy
+		if(PlayerProfile.currentDifficulty == Difficulty.Normal
 		   && _currentChapter == 4){
 			_levelInChapter = 3;
 		}else if(PlayerProfile.currentDifficulty == Difficulty.Hard 

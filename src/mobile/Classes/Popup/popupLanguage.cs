@@ -45,7 +45,7 @@ public class popupLanguage : popupBase {
 
 		_backButtonLabel.text = StringsManager.instance.getString("Back");
 		
-		if (StringsManager.instance.currentLocale == "LocaleKo") {
+		if (StringsManager.instance.currentLocale == "LocaleEn") {
 			_switcherSprite.gameObject.active = true;
 			_switcherSprite2.gameObject.active = false;
 
@@ -53,7 +53,7 @@ public class popupLanguage : popupBase {
 			_chineseMarker.spriteName = "language_switcher_red_lamp";
 
 		}
-		else if (StringsManager.instance.currentLocale == "LocaleCh"){
+		else if (StringsManager.instance.currentLocale == "LocaleRu"){
 			_switcherSprite.gameObject.active = false;
 			_switcherSprite2.gameObject.active = true;
 
@@ -64,11 +64,11 @@ public class popupLanguage : popupBase {
 	
 	void onSwitch() {
 
-		if (StringsManager.instance.currentLocale == "LocaleKo") {
-			StringsManager.instance.switchLocales("LocaleCh");	
+		if (StringsManager.instance.currentLocale == "LocaleEn") {
+			StringsManager.instance.switchLocales("LocaleRu");	
 		}
-		else if (StringsManager.instance.currentLocale == "LocaleCh"){
-			StringsManager.instance.switchLocales("LocaleKo");	
+		else if (StringsManager.instance.currentLocale == "LocaleRu"){
+			StringsManager.instance.switchLocales("LocaleEn");	
 		}
 		
 		build();		

@@ -49,7 +49,7 @@ public class popupManowarInfo : popupBase {
 		_healthLabel.text = Balance.instance.manowars[_manowarType].health.ToString();
 		_armorLabel.text = Balance.instance.manowars[_manowarType].armor.ToString();
 		
-		if (Balance.instance.manowars[_manowarType].moneyType == ShopMoneyType.Dollars) {
+		if (Balance.instance.manowars[_manowarType].moneyType == MoneyType.Gold) {
 			_costLabel.text = Balance.instance.manowars[_manowarType].cost.ToString();
 			_rubiesIcon.gameObject.active = false;
 		}	

@@ -51,7 +51,7 @@ public class popupCannonBuy : popupBaseCannon
 		_damageLabel.text = Balance.instance.cannons[_gunType].damage.ToString();
 		_cooldownLabel.text = Balance.instance.cannons[_gunType].cooldown.ToString();
 		
-		if( Balance.instance.cannons[_gunType].moneyType == MoneyType.Coins )
+		if( Balance.instance.cannons[_gunType].moneyType == MoneyType.Gold )
 		{
 			_costLabel.text = Balance.instance.cannons[_gunType].cost.ToString();
 		} else {
@@ -68,7 +68,7 @@ public class popupCannonBuy : popupBaseCannon
 			TutorialManager.instance.setEnabled(false);
 		}
 	
-		if( Balance.instance.cannons[_gunType].moneyType == MoneyType.Coins &&
+		if( Balance.instance.cannons[_gunType].moneyType == MoneyType.Gold &&
 		    PlayerProfile.gold < Balance.instance.cannons[_gunType].cost )
 		{
 			PopupManager.instance.showPopup( MainMenu.I._bankPopup );
@@ -82,7 +82,7 @@ public class popupCannonBuy : popupBaseCannon
 		{
 			PlayerProfile.inventory.addCannon(_gunType);
 
-			if( Balance.instance.cannons[_gunType].moneyType == MoneyType.Coins )
+			if( Balance.instance.cannons[_gunType].moneyType == MoneyType.Gold )
 				PlayerProfile.adjustGold(-Balance.instance.cannons[_gunType].cost);
 			else if( Balance.instance.cannons[_gunType].moneyType == MoneyType.Rubies )
 				PlayerProfile.adjustRubies(-Balance.instance.cannons[_gunType].costRubies);

@@ -52,7 +52,7 @@ public class popupCannonInfo : popupBaseCannon
 		_damageLabel.text = Balance.instance.cannons[gunType].damage.ToString();
 		_cooldownLabel.text = Balance.instance.cannons[gunType].cooldown.ToString();
 
-		if(Balance.instance.cannons[gunType].moneyType == MoneyType.Coins )
+		if(Balance.instance.cannons[gunType].moneyType == MoneyType.Gold )
 		{	
 			_costLabel.text = Balance.instance.cannons[gunType].cost.ToString();
 			_rubiesIcon.gameObject.active = false;

@@ -306,7 +306,7 @@ public class guiScreenShop : guiScreenBase
 			{
 				Eqiup(_selectedCannon);
 			}
-			else if (Balance.instance.cannons[_selectedCannon].moneyType == MoneyType.Money && (PlayerProfile.gold < Balance.instance.cannons[_selectedCannon].cost))
+			else if (Balance.instance.cannons[_selectedCannon].moneyType == MoneyType.Gold && (PlayerProfile.gold < Balance.instance.cannons[_selectedCannon].cost))
 			{
 				PopupManager.instance.showPopup(MainMenu.I._bankPopup); 
 			}
@@ -321,7 +321,7 @@ public class guiScreenShop : guiScreenBase
 
 				Eqiup(_selectedCannon);
 
-				if (Balance.instance.cannons[_selectedCannon].moneyType == MoneyType.Money)
+				if (Balance.instance.cannons[_selectedCannon].moneyType == MoneyType.Gold)
 					PlayerProfile.adjustGold(-Balance.instance.cannons[_selectedCannon].cost);
 				else if (Balance.instance.cannons[_selectedCannon].moneyType == MoneyType.Rubies)
 					PlayerProfile.adjustRubies(-Balance.instance.cannons[_selectedCannon].costRubies);
@@ -346,7 +346,7 @@ public class guiScreenShop : guiScreenBase
 		}
 		else
 		{
-			if ((Balance.instance.manowars[_selectedManowar].moneyType == MoneyType.Money && PlayerProfile.gold < Balance.instance.manowars[_selectedManowar].cost))
+			if ((Balance.instance.manowars[_selectedManowar].moneyType == MoneyType.Gold && PlayerProfile.gold < Balance.instance.manowars[_selectedManowar].cost))
 			{
 				PopupManager.instance.showPopup(MainMenu.I._bankPopup); 
 				return;
@@ -371,12 +371,12 @@ public class guiScreenShop : guiScreenBase
 		PlayerProfile.inventory.updateManowar(_selectedManowar);
 
 		//we give back some money for exchange a manowar
-		if (Balance.instance.manowars[MainMenu.I.manowar_slots_script2.type].moneyType == MoneyType.Money)
+		if (Balance.instance.manowars[MainMenu.I.manowar_slots_script2.type].moneyType == MoneyType.Gold)
 			PlayerProfile.adjustGold(Balance.instance.manowars[MainMenu.I.manowar_slots_script2.type].cost);
 		else if (Balance.instance.manowars[MainMenu.I.manowar_slots_script2.type].moneyType == MoneyType.Rubies)
 			PlayerProfile.adjustRubies(Balance.instance.manowars[MainMenu.I.manowar_slots_script2.type].costRubies);
 
-		if (Balance.instance.manowars[_selectedManowar].moneyType == MoneyType.Money)
+		if (Balance.instance.manowars[_selectedManowar].moneyType == MoneyType.Gold)
 			PlayerProfile.adjustGold(-Balance.instance.manowars[_selectedManowar].cost);
 		else if (Balance.instance.manowars[_selectedManowar].moneyType == MoneyType.Rubies)
 			PlayerProfile.adjustRubies(-Balance.instance.manowars[_selectedManowar].costRubies);
@@ -418,7 +418,7 @@ public class guiScreenShop : guiScreenBase
 	{
 		SoundFactory.I.playInstallSound();
 
-		if (Balance.instance.cannons[currentCannon].gunType == GunType.Cannon_gun)
+		if (Balance.instance.cannons[currentCannon].gunType == (int)CannonCategory.speed)
 		{
 			MainMenu.I.manowar_slots_script2.setCannonTypeForSlot(currentCannon, 0);
 			MainMenu.I.manowar_slots_script.setCannonTypeForSlot(currentCannon, 0);
@@ -428,11 +428,11 @@ public class guiScreenShop : guiScreenBase
 			{
 				cannonItem c = _gridCannons.transform.GetChild(i).gameObject.GetComponent<cannonItem>();
 				
-				if (Balance.instance.cannons[c.type].gunType == GunType.Cannon_gun)
+				if (Balance.instance.cannons[c.type].gunType == (int)CannonCategory.speed)
 					c.buildInfo(c.type);
 			}
 		}
-		else if (Balance.instance.cannons[currentCannon].gunType == GunType.gaub_gun)
+		else if (Balance.instance.cannons[currentCannon].gunType == (int)CannonCategory.gaub)
 		{
 			MainMenu.I.manowar_slots_script2.setCannonTypeForSlot(currentCannon, 1);
 			MainMenu.I.manowar_slots_script.setCannonTypeForSlot(currentCannon, 1);
@@ -442,11 +442,11 @@ public class guiScreenShop : guiScreenBase
 			{
 				cannonItem c = _gridCannons.transform.GetChild(i).gameObject.GetComponent<cannonItem>();
 				
-				if (Balance.instance.cannons[c.type].gunType == GunType.gaub_gun)
+				if (Balance.instance.cannons[c.type].gunType == (int)CannonCategory.gaub)
 					c.buildInfo(c.type);
 			}
 		}
-		else if (Balance.instance.cannons[currentCannon].gunType == GunType.Mortira_gun)
+		else if (Balance.instance.cannons[currentCannon].gunType == (int)CannonCategory.mortira)
 		{
 			MainMenu.I.manowar_slots_script2.setCannonTypeForSlot(currentCannon, 2);
 			MainMenu.I.manowar_slots_script.setCannonTypeForSlot(currentCannon, 2);
@@ -456,7 +456,7 @@ public class guiScreenShop : guiScreenBase
 			{
 				cannonItem c = _gridCannons.transform.GetChild(i).gameObject.GetComponent<cannonItem>();
 				
-				if (Balance.instance.cannons[c.type].gunType == GunType.Mortira_gun)
+				if (Balance.instance.cannons[c.type].gunType == (int)CannonCategory.mortira)
 					c.buildInfo(c.type);
 			}
 		}

@@ -25,7 +25,7 @@ public class popupPostResult : popupBase {
 	
 	private void build()
 	{
-        if(SocialPoster.instance.currentStatus == PosterStatus.POST_FINISHED) {
+        if(SocialPoster.instance.currentStatus == PosterStatus.POST_SUCCESS) {
 			_titleLabel.text = StringsManager.instance.getString("Done");
 			_messageLabel.text = StringsManager.instance.getString("PostingFinished");
 		} else if(SocialPoster.instance.currentStatus == PosterStatus.POST_CANCELLED) {

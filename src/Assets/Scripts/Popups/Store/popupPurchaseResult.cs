@@ -26,7 +26,7 @@ public class popupPurchaseResult : popupBase {
 	
 	private void build()
 	{
-		if(PurchaseManager.instance.lastPurchaseStatus == PurchaseStatus.PurchaseDone) {
+		if(PurchaseManager.instance.lastPurchaseStatus == PurchaseStatus.PurchaseSuccessful) {
 			_titleLabel.text = StringsManager.instance.getString("Done");
 			_messageLabel.text = StringsManager.instance.getString("PurchaseDone");
 			_buttonLabel.text = StringsManager.instance.getString("Ok");

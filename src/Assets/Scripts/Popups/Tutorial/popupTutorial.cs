@@ -25,7 +25,7 @@ public class popupTutorial : popupBase {
 	
 	private void build()
 	{
-		if(TutorialManager.instance.currentStage < TutorialStage.KNIGHT_BATTLE) {
+		if(TutorialManager.instance.currentStage < TutorialStage.CANNON_SELECT_STAGE) {
 			_titleLabel.text = string.Empty;
 			_messageLabel.text = string.Empty;
 			_okButtonLabel.text = StringsManager.instance.getString("ToBattle");
@@ -39,7 +39,7 @@ public class popupTutorial : popupBase {
 
 	private void onOk()
 	{
-		if(TutorialManager.instance.currentStage == TutorialStage.KNIGHT_BATTLE_START) {
+		if(TutorialManager.instance.currentStage == TutorialStage.INITIAL_STAGE) {
 			GameManager.instance.startLevel();
 			TutorialManager.instance.setStage(TutorialStage.SHOT_STAGE);
 		} else {

@@ -22,7 +22,7 @@ public class popupTutorialCustom : popupBase {
 	
     private void build()
     {
-		if(TutorialManager.instance.currentStage < TutorialStage.KNIGHT_BATTLE) {
+		if(TutorialManager.instance.currentStage < TutorialStage.CANNON_SELECT_STAGE) {
 			_okButtonLabel.text = StringsManager.instance.getString("ToBattle");
 		} else {
 			_titleLabel.text = StringsManager.instance.getString("TutorialTryAgainPopupName");
@@ -33,7 +33,7 @@ public class popupTutorialCustom : popupBase {
 	
 	private void onOk()
 	{
-		if(TutorialManager.instance.currentStage == TutorialStage.KNIGHT_BATTLE_START) {
+		if(TutorialManager.instance.currentStage == TutorialStage.INITIAL_STAGE) {
 			GameManager.instance.startLevel();
 			TutorialManager.instance.setStage(TutorialStage.SHOT_STAGE);
 		} else {

@@ -221,7 +221,7 @@ public  class Bullet : MonoBehaviour
 				
 				
 					
-				if (TutorialManager.instance.currentStage >= TutorialStage.BONUS_COOLDOWN_STAGE) {
+				if (TutorialManager.instance.currentStage >= TutorialStage.AFTER_BONUS_STAGE) {
 					// вычисляем урон корпуса
 					if (!alreadyDamaged) {
 						calculateDamage (collision.gameObject, 1, false);

@@ -183,7 +183,7 @@ public  class PlayerBevaviour : MonoBehaviour{
 	//обертка для дебуга
 	void  shotForInvoke (){
 		if(TutorialManager.instance.enabledNow){
-			if(TutorialManager.instance.currentStage != TutorialStage.SHOT_STAGE && TutorialManager.instance.currentStage != TutorialStage.BONUS_CHARACTER_STAGE && TutorialManager.instance.currentStage < TutorialStage.BONUS_COOLDOWN_STAGE){
+			if(TutorialManager.instance.currentStage != TutorialStage.SHOT_STAGE && TutorialManager.instance.currentStage != TutorialStage.BONUS_CHARACTER_STAGE && TutorialManager.instance.currentStage < TutorialStage.AFTER_BONUS_STAGE){
 				return;
 			}
 		}
@@ -280,7 +280,7 @@ public  class PlayerBevaviour : MonoBehaviour{
 			if(Input.touches.Length > 0){
 			
 				if(TutorialManager.instance.enabledNow){
-					if(TutorialManager.instance.currentStage != TutorialStage.SHOT_STAGE && TutorialManager.instance.currentStage != TutorialStage.BONUS_CHARACTER_STAGE && TutorialManager.instance.currentStage < TutorialStage.BONUS_COOLDOWN_STAGE){
+					if(TutorialManager.instance.currentStage != TutorialStage.SHOT_STAGE && TutorialManager.instance.currentStage != TutorialStage.BONUS_CHARACTER_STAGE && TutorialManager.instance.currentStage < TutorialStage.AFTER_BONUS_STAGE){
 						return;
 					}
 				}

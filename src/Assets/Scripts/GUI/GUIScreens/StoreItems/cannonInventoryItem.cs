@@ -45,7 +45,7 @@ public class cannonInventoryItem : storeItemBase
 		_damageLabel.text = Balance.instance.cannons[_gunType].damage.ToString();
 		_healthLabel.text = Balance.instance.cannons[_gunType].health.ToString();
 
-		if (Balance.instance.cannons[_gunType].moneyType == MoneyType.Money)
+		if (Balance.instance.cannons[_gunType].moneyType == MoneyType.Gold)
 		{
 			_moneyLabel.text = Balance.instance.cannons[_gunType].cost.ToString();
 			_moneyIcon.spriteName = "Gui_coins_icon";

@@ -88,7 +88,7 @@ public class cannonItem : storeItemBase
 		_damageLabel.text = Balance.instance.cannons[_gunType].damage.ToString();
 		_healthLabel.text = Balance.instance.cannons[_gunType].health.ToString();
 		_timeLabel.text = Balance.instance.cannons[_gunType].cooldown.ToString();
-		if (Balance.instance.cannons[_gunType].moneyType == MoneySource.IRON)
+		if (Balance.instance.cannons[_gunType].moneyType == MoneyType.Gold)
 		{
 			_moneyLabel.text = Balance.instance.cannons[_gunType].cost.ToString();
 			_moneyIcon.spriteName = "Gui_coins_icon";

@@ -45,7 +45,7 @@ public class cannonPlayerItem : storeItemBase
 		_cannonName.text = StringsManager.instance.getItemInfo(_gunType.ToString()).title;
 		_damageLabel.text = Balance.instance.cannons[_gunType].damage.ToString();
 		_healthLabel.text = Balance.instance.cannons[_gunType].health.ToString();
-		if (Balance.instance.cannons[_gunType].moneyType == MoneySource.IRON)
+		if (Balance.instance.cannons[_gunType].moneyType == MoneyType.Gold)
 		{
 			_moneyLabel.text = (Balance.instance.cannons[_gunType].cost / 2).ToString();
 			_moneyIcon.spriteName = "Gui_coins_icon";

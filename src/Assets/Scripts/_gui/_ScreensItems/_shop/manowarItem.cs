@@ -65,7 +65,7 @@ public class manowarItem : storeItemBase
 			state = ItemState.NORMAL;
 			_equipIcon.gameObject.active = false;
 		}
-		if (Balance.instance.manowars[_manowarType].moneyType == MoneySource.IRON)
+		if (Balance.instance.manowars[_manowarType].moneyType == MoneyType.Gold)
 		{
 			_moneyLabel.text = Balance.instance.manowars[_manowarType].cost.ToString();
 			_moneyIcon.spriteName = "Gui_coins_icon";

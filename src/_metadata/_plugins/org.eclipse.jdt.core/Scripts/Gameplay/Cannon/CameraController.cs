@@ -34,7 +34,7 @@ public class CameraController : MonoBehaviour {
 	{
 		get
 		{
-			if (_currentMode == CameraMode.Instant)
+			if (_currentMode == CameraMode.InstantlyMove)
 				return true;
 			return !_isRun;
 		}
@@ -47,7 +47,7 @@ public class CameraController : MonoBehaviour {
 		player = gameObject.GetComponent<PlayerBevaviour>();
 		_currentMode = SettingsManager.instance.cameraMode;
 
-		if (_currentMode == CameraMode.Instant)
+		if (_currentMode == CameraMode.InstantlyMove)
 		{
 			foreach(GameObject go in gos)
 			{
@@ -96,7 +96,7 @@ public class CameraController : MonoBehaviour {
 			
 			if (navigator.currentPlayerPosition == 1)
 			{
-				if (_currentMode == CameraMode.Instant)
+				if (_currentMode == CameraMode.InstantlyMove)
 				{
 					navigator.placeOnCannon(1);
 				}
@@ -109,7 +109,7 @@ public class CameraController : MonoBehaviour {
 			}	
 			else if (navigator.currentPlayerPosition == 2)
 			{
-				if (_currentMode == CameraMode.Instant)
+				if (_currentMode == CameraMode.InstantlyMove)
 				{
 					navigator.placeOnCannon(1);
 				}
@@ -144,7 +144,7 @@ public class CameraController : MonoBehaviour {
 			
 			if (navigator.currentPlayerPosition == 0)
 			{
-				if (_currentMode == CameraMode.Instant)
+				if (_currentMode == CameraMode.InstantlyMove)
 				{
 					navigator.placeOnCannon(2);
 				}
@@ -157,7 +157,7 @@ public class CameraController : MonoBehaviour {
 			}
 			else if (navigator.currentPlayerPosition == 2)
 			{
-				if (_currentMode == CameraMode.Instant)
+				if (_currentMode == CameraMode.InstantlyMove)
 				{
 					navigator.placeOnCannon(2);
 				}
@@ -193,7 +193,7 @@ public class CameraController : MonoBehaviour {
 			if (navigator.currentPlayerPosition == 1)
 			{
 				
-				if (_currentMode == CameraMode.Instant)
+				if (_currentMode == CameraMode.InstantlyMove)
 				{
 					navigator.placeOnCannon(3);
 				}
@@ -206,7 +206,7 @@ public class CameraController : MonoBehaviour {
 			}
 			else if (navigator.currentPlayerPosition == 0)
 			{
-				if (_currentMode == CameraMode.Instant)
+				if (_currentMode == CameraMode.InstantlyMove)
 				{
 					navigator.placeOnCannon(3);
 				}
