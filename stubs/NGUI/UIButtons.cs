@@ -57,11 +57,11 @@ public class UIButtonMessage : MonoBehaviour
 		if (includeChildren)
 		{
 			foreach (Transform t in receiver.GetComponentsInChildren<Transform>())
-				t.gameObject.SendMessage(functionName, gameObject);
+				t.gameObject.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
 		}
 		else
 		{
-			receiver.SendMessage(functionName, gameObject);
+			receiver.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }

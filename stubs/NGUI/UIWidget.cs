@@ -28,7 +28,7 @@ public class UISprite : UIWidget
 
 public class UITexture : UIWidget
 {
-	Material mMat;
+	[SerializeField] Material mMat;
 
 	public Material material
 	{
