@@ -1,0 +1,36 @@
+using UnityEngine;
+
+// Posting to Facebook/Twitter. The networks' sign-in service is not part of this build
+// (GlobalConfig.useFacebook/useTwitter are off), so a post attempt fails with lastError.
+public class SocialPoster : MonoBehaviour {
+
+	public static string lastError = string.Empty;
+
+	public PosterStatus currentStatus = PosterStatus.POST_FAILED;
+
+	private static SocialPoster _inctance = null;
+	public static SocialPoster instance
+	{
+		get
+		{
+			if (_inctance == null)
+			{
+				_inctance = FindObjectOfType(typeof(SocialPoster)) as SocialPoster;
+				if (_inctance == null)
+				{
+					GameObject go = new GameObject("SocialPoster");
+					_inctance = go.AddComponent<SocialPoster>();
+					DontDestroyOnLoad(go);
+				}
+			}
+
+			return _inctance;
+		}
+	}
+
+	public void post(string message) {
+		currentStatus = PosterStatus.POST_FAILED;
+		lastError = "Posting is not available";
+		Debug.Log("SocialPoster: " + lastError + " (" + message + ")");
+	}
+}
