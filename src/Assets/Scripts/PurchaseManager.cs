@@ -118,6 +118,10 @@ public class PurchaseManager : MonoBehaviour
                 }
 
                 PersistentData.SetPurchaseMaked();
+                if (!PersistentData.getHardAvailable()) {
+                    PersistentData.setHardAvailable();
+                    GameplayManager.showNewDifficulty = true;
+                }
                 ADManager.instance.SetPaidUser();
                 break;
             }

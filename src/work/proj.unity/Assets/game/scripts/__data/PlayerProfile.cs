@@ -170,6 +170,9 @@ public class PlayerProfile {
 			if(progress[locID + 1].status == 0)	{
 				progress[locID + 1].status = 1;
 			}
+		} else if(currentDifficulty == Difficulty.Hard && !PersistentData.getExtremeAvailable()) {
+			PersistentData.setExtremeAvailable();
+			GameplayManager.showNewDifficulty = true;
 		}
 		
 		getPlayerProgress().update(progress);

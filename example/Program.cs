@@ -1,0 +1,15 @@
+// The start: does the Unity player's part (see Player) and reads the player's commands, one a line,
+// from FILE or standard input.
+using System;
+using System.IO;
+
+public static class Program {
+	public static void Main(string[] args) {
+		TextReader input = args.Length > 0 ? File.OpenText(args[0]) : Console.In;
+		Player.Start();
+		string line;
+		while ((line = input.ReadLine()) != null) {
+			Player.Command(line);
+		}
+	}
+}
