@@ -98,6 +98,11 @@ public static class Player {
 				Console.WriteLine("popup: " + popup.name.Replace("(Clone)", ""));
 			}
 		}
+		foreach (Collider button in Object.FindObjectsOfType<Collider>()) {
+			if (button.gameObject.activeInHierarchy && button.GetComponentsInChildren<UILabel>().Length == 0) {
+				Console.WriteLine("button: " + EngineHost.PathOf(button.transform).Replace("(Clone)", ""));
+			}
+		}
 		foreach (UILabel label in Object.FindObjectsOfType<UILabel>()) {
 			if (label.gameObject.activeInHierarchy && !string.IsNullOrEmpty(label.text)) {
 				Console.WriteLine(EngineHost.PathOf(label.transform).Replace("(Clone)", "") + ": " + label.text);
