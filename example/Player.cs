@@ -44,7 +44,8 @@ public static class Player {
 		return found[n - 1];
 	}
 
-	// NGUI's OnClick (UIButtonMessage) or a 3D collider's OnMouseDown; a switched-off collider takes no tap
+	// NGUI's OnClick (UIButtonMessage) or a 3D collider's OnMouseDown, then the finger's release (a touch
+	// ended); a switched-off collider takes no tap
 	static void tap(string name, int n) {
 		GameObject go = find(name, n);
 		if (go == null) {
@@ -55,6 +56,7 @@ public static class Player {
 		} else {
 			go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 			go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+			Input.SetTouches(new Touch(TouchPhase.Ended, new Vector2(Screen.width / 2, Screen.height / 2), new Vector2(0, 0)));
 		}
 		EngineHost.Run(0.1f);
 	}
