@@ -46,7 +46,7 @@ namespace UnityEngine {
 		}
 
 		public static List<GameObject> FindAll(string nameOrPath) =>
-			objects.Where(g => g.Live && (g._name == nameOrPath || ("/" + PathOf(g.tr)).EndsWith("/" + nameOrPath))).ToList();
+			objects.Where(g => g.Live && ("/" + PathOf(g.tr).Replace("(Clone)", "")).EndsWith("/" + nameOrPath)).ToList();
 
 		public static string PathOf(Transform t) {
 			if (t == null) return "";

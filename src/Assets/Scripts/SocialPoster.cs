@@ -1,7 +1,7 @@
 using UnityEngine;
 
 // Posting to Facebook/Twitter. The networks' sign-in service is not part of this build
-// (GlobalConfig.useFacebook/useTwitter are off), so a post attempt fails with lastError.
+// (GlobalConfig.useFacebook/useTwitter are off), so nothing posts and the status stays failed.
 public class SocialPoster : MonoBehaviour {
 
 	public static string lastError = string.Empty;
@@ -26,11 +26,5 @@ public class SocialPoster : MonoBehaviour {
 
 			return _inctance;
 		}
-	}
-
-	public void post(string message) {
-		currentStatus = PosterStatus.POST_FAILED;
-		lastError = "Posting is not available";
-		Debug.Log("SocialPoster: " + lastError + " (" + message + ")");
 	}
 }

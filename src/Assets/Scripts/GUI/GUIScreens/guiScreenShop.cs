@@ -131,7 +131,7 @@ public class guiScreenShop : guiScreenBase
 		_coinsLabel.text = PlayerProfile.gold.ToString();
 		_rubieslabel.text = PlayerProfile.rubies.ToString();
 
-		if (TutorialManager.instance.secondTutorialChapterCompleted == false)
+		if (TutorialManager.instance.firstTutorialChapterCompleted && TutorialManager.instance.secondTutorialChapterCompleted == false)
 		{
 			TutorialManager.instance.setStage(TutorialStage.ARMORY_CATEGORY_STAGE);
 			

@@ -282,7 +282,7 @@ public  class Bullet : MonoBehaviour
 		{
 			float minDamage = UnityEngine.Random.Range (parentGunInfo.minDmg, parentGunInfo.maxDmg);
 			HealthController hc = go.GetComponent<HealthController>();
-			int dmg = (int)(minDamage / shotCount * (1 - hc.armor / shotCount / (hc.armor / shotCount + 170)) + addDmg);
+			int dmg = (int)(minDamage / shotCount * (1 - (float)hc.armor / shotCount / ((float)hc.armor / shotCount + 170)) + addDmg);
 			if (dmg <= 1) {
 				dmg = 1;
 			}
