@@ -16,7 +16,7 @@ public class GameGuiEventsHandler : MonoBehaviour {
 	public GameObject _missionCompleteTutorialPopup;
 	public GameObject _missionFailedPopup;
 
-	// HUD parts (looked up under their default paths when the view leaves them unset)
+	// HUD parts
 	public CannonButtonHUD _cannonButton1;
 	public CannonButtonHUD _cannonButton2;
 	public CannonButtonHUD _cannonButton3;
@@ -45,31 +45,6 @@ public class GameGuiEventsHandler : MonoBehaviour {
 	void Awake () {
 		_inctance = this;
 
-		if (_cannonButton1 == null) _cannonButton1 = find<CannonButtonHUD>("Camera/AnchorBottomLeft/Panel/CannonButton1");
-		if (_cannonButton2 == null) _cannonButton2 = find<CannonButtonHUD>("Camera/AnchorBottomLeft/Panel/CannonButton2");
-		if (_cannonButton3 == null) _cannonButton3 = find<CannonButtonHUD>("Camera/AnchorBottomLeft/Panel/CannonButton3");
-		if (_playerHealthBar == null) _playerHealthBar = find<HealthBarHUD>("Camera/AnchorTopLeft/Panel/PlayerHealthBar");
-		if (_enemyHealthBar == null) _enemyHealthBar = find<HealthBarHUD>("Camera/AnchorTopRight/Panel/EnemyHealthBar");
-		if (_repairButton == null && transform.FindChild("Camera/AnchorBottomLeft/Panel/RepairButton") != null) {
-			_repairButton = transform.FindChild("Camera/AnchorBottomLeft/Panel/RepairButton").gameObject;
-		}
-		if (_pauseButton == null && transform.FindChild("Camera/AnchorTopRight/Panel/PauseButton") != null) {
-			_pauseButton = transform.FindChild("Camera/AnchorTopRight/Panel/PauseButton").gameObject;
-		}
-		if (_bonusButtons == null || _bonusButtons.Length == 0) {
-			List<GameObject> bonusButtons = new List<GameObject>();
-			for (int i = 1; i <= 3; i++) {
-				Transform button = transform.FindChild("Camera/AnchorRight/Panel/BonusButton" + i);
-				if (button != null) {
-					bonusButtons.Add(button.gameObject);
-				}
-			}
-			_bonusButtons = bonusButtons.ToArray();
-		}
-		if (_enemyDmgLabel == null) _enemyDmgLabel = find<UILabel>("Camera/AnchorCenter/Panel/enemyDmgLabel");
-		if (_playerDmgLabel == null) _playerDmgLabel = find<UILabel>("Camera/AnchorCenter/Panel/playerDmgLabel");
-		if (_bonusLabel == null) _bonusLabel = find<UILabel>("Camera/AnchorCenter/Panel/bonusLabel");
-
 		hideEnemyDmg();
 		hidePlayerDmg();
 		hideBonusString();
@@ -90,7 +65,7 @@ public class GameGuiEventsHandler : MonoBehaviour {
 			setCannonButtonEnabled(_cannonButton2, false, false);
 			setCannonButtonEnabled(_cannonButton3, false, false);
 
-			if (!restarted && !TutorialManager.instance.firstTutorialChapterCompleted && _languagePopup != null) {
+			if (!restarted && !TutorialManager.instance.firstTutorialChapterCompleted) {
 				PopupManager.instance.showPopup(_languagePopup);
 			}
 			else {
@@ -107,11 +82,9 @@ public class GameGuiEventsHandler : MonoBehaviour {
 	private IEnumerator disableEmptyCannonButtons() {
 		yield return null;
 		PlayerBevaviour player = playerBehaviour;
-		if (player != null && player.weapons != null) {
-			for (int i = 0; i < player.weapons.Length && i < 3; i++) {
-				if (player.weapons[i] == null || !player.weapons[i].isActive) {
-					setCannonButtonEnabled(cannonButton(i), false, true);
-				}
+		for (int i = 0; i < 3; i++) {
+			if (!player.weapons[i].isActive) {
+				setCannonButtonEnabled(cannonButton(i), false, true);
 			}
 		}
 	}
@@ -123,31 +96,31 @@ public class GameGuiEventsHandler : MonoBehaviour {
 
 	#region health
 	public void initPlayerHealthBar(float maxHealth) {
-		if (_playerHealthBar != null) _playerHealthBar.init(maxHealth);
+		_playerHealthBar.init(maxHealth);
 	}
 
 	public void initEnemyHealthBar(float maxHealth) {
-		if (_enemyHealthBar != null) _enemyHealthBar.init(maxHealth);
+		_enemyHealthBar.init(maxHealth);
 	}
 
 	public void updatePlayerHealthBar(float cur, float max) {
-		if (_playerHealthBar != null) _playerHealthBar.setValue(cur, max, true);
+		_playerHealthBar.setValue(cur, max, true);
 	}
 
 	public void updateEnemyHealthBar(float cur, float max, bool smooth) {
-		if (_enemyHealthBar != null) _enemyHealthBar.setValue(cur, max, smooth);
+		_enemyHealthBar.setValue(cur, max, smooth);
 	}
 
 	public void updateCannon1Health(float cur, float max) {
-		if (_cannonButton1 != null) _cannonButton1.setHealth(cur, max);
+		_cannonButton1.setHealth(cur, max);
 	}
 
 	public void updateCannon2Health(float cur, float max) {
-		if (_cannonButton2 != null) _cannonButton2.setHealth(cur, max);
+		_cannonButton2.setHealth(cur, max);
 	}
 
 	public void updateCannon3Health(float cur, float max) {
-		if (_cannonButton3 != null) _cannonButton3.setHealth(cur, max);
+		_cannonButton3.setHealth(cur, max);
 	}
 	#endregion
 
@@ -177,9 +150,6 @@ public class GameGuiEventsHandler : MonoBehaviour {
 	}
 
 	private void showDmg(UILabel label, string text, Color color, string hideMethod) {
-		if (label == null) {
-			return;
-		}
 		label.text = text;
 		label.color = color;
 		label.gameObject.SetActive(true);
@@ -188,11 +158,11 @@ public class GameGuiEventsHandler : MonoBehaviour {
 	}
 
 	private void hideEnemyDmg() {
-		if (_enemyDmgLabel != null) _enemyDmgLabel.gameObject.SetActive(false);
+		_enemyDmgLabel.gameObject.SetActive(false);
 	}
 
 	private void hidePlayerDmg() {
-		if (_playerDmgLabel != null) _playerDmgLabel.gameObject.SetActive(false);
+		_playerDmgLabel.gameObject.SetActive(false);
 	}
 	#endregion
 
@@ -200,32 +170,22 @@ public class GameGuiEventsHandler : MonoBehaviour {
 	// one button per bonus in the stack (newest first); usedBonus is the bonus just spent
 	public void updateBonusHuds(List<BonusType> bonuses, string usedBonus) {
 		for (int i = 0; i < _bonusButtons.Length; i++) {
-			if (_bonusButtons[i] == null) {
-				continue;
-			}
 			bool has = i < bonuses.Count;
 			_bonusButtons[i].SetActive(has);
 			if (!has) {
 				continue;
 			}
-			if (_bonusButtons[i].transform.FindChild("Icon") != null) {
-				_bonusButtons[i].transform.FindChild("Icon").GetComponent<UISprite>().spriteName = "bonus_" + bonuses[i].ToString();
-			}
-			if (_bonusButtons[i].transform.FindChild("label") != null) {
-				_bonusButtons[i].transform.FindChild("label").GetComponent<UILabel>().text = StringsManager.instance.getString(bonuses[i].ToString());
-			}
+			_bonusButtons[i].transform.FindChild("Icon").GetComponent<UISprite>().spriteName = "bonus_" + bonuses[i].ToString();
+			_bonusButtons[i].transform.FindChild("label").GetComponent<UILabel>().text = StringsManager.instance.getString(bonuses[i].ToString());
 		}
 
-		if (usedBonus != string.Empty && _bonusLabel != null && _bonusLabel.text == StringsManager.instance.getString(usedBonus)) {
+		if (usedBonus != string.Empty && _bonusLabel.text == StringsManager.instance.getString(usedBonus)) {
 			CancelInvoke("hideBonusString");
 			hideBonusString();
 		}
 	}
 
 	public void setBonusString(string bonus) {
-		if (_bonusLabel == null) {
-			return;
-		}
 		_bonusLabel.text = StringsManager.instance.getString(bonus);
 		_bonusLabel.gameObject.SetActive(true);
 		CancelInvoke("hideBonusString");
@@ -233,16 +193,13 @@ public class GameGuiEventsHandler : MonoBehaviour {
 	}
 
 	private void hideBonusString() {
-		if (_bonusLabel != null) _bonusLabel.gameObject.SetActive(false);
+		_bonusLabel.gameObject.SetActive(false);
 	}
 	#endregion
 
 	#region cannon states
 	public void setCannonState(int index, CannonState state, float time) {
-		CannonButtonHUD button = cannonButton(index);
-		if (button != null) {
-			button.setState(state, time);
-		}
+		cannonButton(index).setState(state, time);
 	}
 
 	public void setStateForCannon1(CannonState state, float time) {
@@ -258,23 +215,15 @@ public class GameGuiEventsHandler : MonoBehaviour {
 	}
 
 	public void pauseCannonState(int index) {
-		CannonButtonHUD button = cannonButton(index);
-		if (button != null) {
-			button.pauseState();
-		}
+		cannonButton(index).pauseState();
 	}
 
 	public void resumeCannonState(int index) {
-		CannonButtonHUD button = cannonButton(index);
-		if (button != null) {
-			button.resumeState();
-		}
+		cannonButton(index).resumeState();
 	}
 
 	public void setRepairEnable(bool enabled) {
-		if (_repairButton != null) {
-			_repairButton.SetActive(enabled && !_controlsDisabled);
-		}
+		_repairButton.SetActive(enabled && !_controlsDisabled);
 	}
 	#endregion
 
@@ -352,7 +301,7 @@ public class GameGuiEventsHandler : MonoBehaviour {
 	}
 
 	public void onRepairButton() {
-		if (!canPress(_repairButton != null ? _repairButton.transform : null)) {
+		if (!canPress(_repairButton.transform)) {
 			return;
 		}
 		int index = PlayerBevaviour.currentWeapon;
@@ -360,9 +309,8 @@ public class GameGuiEventsHandler : MonoBehaviour {
 			return;
 		}
 		Cannon cannon = playerBehaviour.weapons[index];
-		CannonButtonHUD button = cannonButton(index);
 		if (!cannon.isActive || cannon.health.curHealth >= cannon.health.maxHealth
-			|| (button != null && button.currentState != CannonState.NormalState)) {
+			|| cannonButton(index).currentState != CannonState.NormalState) {
 			return;
 		}
 		setRepairEnable(false);
@@ -376,13 +324,13 @@ public class GameGuiEventsHandler : MonoBehaviour {
 	public void onBonus3() { activateBonus(2); }
 
 	private void activateBonus(int index) {
-		if (index < _bonusButtons.Length && _bonusButtons[index] != null && canPress(_bonusButtons[index].transform)) {
+		if (canPress(_bonusButtons[index].transform)) {
 			BonusManager.instance.activateBonus(index);
 		}
 	}
 
 	public void onPauseButton() {
-		if (!canPress(_pauseButton != null ? _pauseButton.transform : null)) {
+		if (!canPress(_pauseButton.transform)) {
 			return;
 		}
 		GameManager.instance.pause();
@@ -394,23 +342,12 @@ public class GameGuiEventsHandler : MonoBehaviour {
 		if (_controlsDisabled || PopupManager.instance.isPopupActive() || playerBehaviour == null) {
 			return false;
 		}
-		if (button == null) {
-			return true;
-		}
 		UIButtonMessage message = button.GetComponent<UIButtonMessage>();
-		return message == null || message.enabled;
+		return message.enabled;
 	}
 
 	private void setCannonButtonEnabled(CannonButtonHUD button, bool enabled, bool changeTexture) {
-		if (button == null) {
-			return;
-		}
-		if (button.transform.FindChild("Background") != null) {
-			GUIUtils.setButtonEnabled(button.transform, enabled, changeTexture);
-		}
-		else if (button.GetComponent<UIButtonMessage>() != null) {
-			button.GetComponent<UIButtonMessage>().enabled = enabled;
-		}
+		GUIUtils.setButtonEnabled(button.transform, enabled, changeTexture);
 	}
 
 	private CannonButtonHUD cannonButton(int index) {
@@ -422,10 +359,5 @@ public class GameGuiEventsHandler : MonoBehaviour {
 			GameObject go = GameObject.Find("PlayerManowar");
 			return go != null ? go.GetComponent<PlayerBevaviour>() : null;
 		}
-	}
-
-	private T find<T>(string path) where T : Component {
-		Transform child = transform.FindChild(path);
-		return child != null ? child.GetComponent<T>() : null;
 	}
 }

@@ -14,21 +14,9 @@ public class CannonButtonHUD : MonoBehaviour {
 
 	private bool _paused;
 
-	void Awake () {
-		if(_indicator == null && transform.FindChild("Indicator") != null) {
-			_indicator = transform.FindChild("Indicator").GetComponent<ActivityIndicatorHUD>();
-		}
-		if(_healthBar == null && transform.FindChild("Health") != null) {
-			_healthBar = transform.FindChild("Health").GetComponent<HealthBarHUD>();
-		}
-	}
-
 	public void setState(CannonState state, float time) {
 		_currentState = state;
 		_paused = false;
-		if(_indicator == null) {
-			return;
-		}
 		_indicator.hide();
 		if(state != CannonState.NormalState) {
 			_indicator.startIndicator(time);
@@ -40,9 +28,7 @@ public class CannonButtonHUD : MonoBehaviour {
 			return;
 		}
 		_paused = true;
-		if(_indicator != null) {
-			_indicator.pause();
-		}
+		_indicator.pause();
 	}
 
 	public void resumeState() {
@@ -50,14 +36,10 @@ public class CannonButtonHUD : MonoBehaviour {
 			return;
 		}
 		_paused = false;
-		if(_indicator != null) {
-			_indicator.resume();
-		}
+		_indicator.resume();
 	}
 
 	public void setHealth(float cur, float max) {
-		if(_healthBar != null) {
-			_healthBar.setValue(cur, max, true);
-		}
+		_healthBar.setValue(cur, max, true);
 	}
 }

@@ -6,20 +6,12 @@ public class HealthBarHUD : MonoBehaviour {
 	public Transform _bar;
 	public UILabel _label;
 
-	private float _fullWidth = -1;
+	private float _fullWidth;
 	private float _shownPart = 1;
 	private float _targetPart = 1;
 
 	void Awake () {
-		if(_bar == null && transform.FindChild("Bar") != null) {
-			_bar = transform.FindChild("Bar");
-		}
-		if(_label == null && transform.FindChild("Label") != null) {
-			_label = transform.FindChild("Label").GetComponent<UILabel>();
-		}
-		if(_bar != null) {
-			_fullWidth = _bar.localScale.x;
-		}
+		_fullWidth = _bar.localScale.x;
 	}
 
 	public void init(float maxHealth) {
@@ -28,15 +20,12 @@ public class HealthBarHUD : MonoBehaviour {
 
 	// smooth: the bar runs down to the new value instead of jumping there
 	public void setValue(float cur, float max, bool smooth) {
-		_targetPart = max > 0 ? System.Math.Max(0f, System.Math.Min(1f, cur / max)) : 0;
+		_targetPart = Mathf.Clamp01(cur / max);
 		if(!smooth) {
 			_shownPart = _targetPart;
 		}
 		applyBar();
-
-		if(_label != null) {
-			_label.text = ((int)System.Math.Ceiling(cur)).ToString();
-		}
+		_label.text = Mathf.CeilToInt(cur).ToString();
 	}
 
 	void Update () {
@@ -48,12 +37,6 @@ public class HealthBarHUD : MonoBehaviour {
 	}
 
 	private void applyBar() {
-		if(_bar == null) {
-			return;
-		}
-		if(_fullWidth < 0) {
-			_fullWidth = _bar.localScale.x;
-		}
 		_bar.localScale = Utils.changeScale(_bar.localScale, _fullWidth * _shownPart, _bar.localScale.y, _bar.localScale.z);
 	}
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
-using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 
 // Title and description of a shop item (keys NAME_title, NAME_desc).
@@ -16,8 +16,8 @@ public class ItemInfo {
 
 // Label scale and offset of a locale's font (popupBase.makeRelativeSize).
 public class FontSettings {
-	public Vector2 scale = new Vector2(1f, 1f);
-	public Vector2 offset = new Vector2(0f, 0f);
+	public Vector2 scale;
+	public Vector2 offset;
 }
 
 // Strings of the current locale, from Resources/Strings/<locale>.xml:
@@ -25,7 +25,7 @@ public class FontSettings {
 public class StringsManager : MonoBehaviour {
 
 	private Dictionary<string, string> _strings = null;
-	private FontSettings _fontSettings = new FontSettings();
+	private FontSettings _fontSettings;
 	private string _currentLocale = string.Empty;
 
 	private static StringsManager _inctance = null;
@@ -77,12 +77,8 @@ public class StringsManager : MonoBehaviour {
 		loadLocale(locale);
 		PersistentData.setLanguage(_currentLocale);
 
-		LocalizationHelper helper = LocalizationHelper.I;
-		if (helper == null) {
-			helper = FindObjectOfType(typeof(LocalizationHelper)) as LocalizationHelper;
-		}
-		if (helper != null) {
-			helper.onSwitchLocale(_currentLocale);
+		if (LocalizationHelper.I != null) {
+			LocalizationHelper.I.onSwitchLocale(_currentLocale);
 		}
 	}
 
@@ -93,42 +89,24 @@ public class StringsManager : MonoBehaviour {
 	}
 
 	private void loadLocale(string locale) {
-		TextAsset source = Resources.Load("Strings/" + locale) as TextAsset;
-		if (source == null && GlobalConfig.instance != null && locale != GlobalConfig.instance.defaultLocale) {
-			Debug.LogWarning("No strings for locale " + locale + ", using " + GlobalConfig.instance.defaultLocale);
-			locale = GlobalConfig.instance.defaultLocale;
-			source = Resources.Load("Strings/" + locale) as TextAsset;
-		}
-
 		_currentLocale = locale;
 		_strings = new Dictionary<string, string>();
-		_fontSettings = new FontSettings();
-		if (source == null) {
-			Debug.LogError("No strings for locale " + locale);
-			return;
-		}
 
 		XmlDocument locXmlDocument = new XmlDocument();
 		locXmlDocument.XmlResolver = null;
-		locXmlDocument.LoadXml(source.text);
+		locXmlDocument.LoadXml(((TextAsset)Resources.Load("Strings/" + locale)).text);
 
 		XmlNode font = locXmlDocument.SelectSingleNode("Strings/font");
-		if (font != null) {
-			_fontSettings.scale = new Vector2(readFloat(font, "scaleX", 1f), readFloat(font, "scaleY", 1f));
-			_fontSettings.offset = new Vector2(readFloat(font, "offsetX", 0f), readFloat(font, "offsetY", 0f));
-		}
+		_fontSettings = new FontSettings();
+		_fontSettings.scale = new Vector2(readFloat(font, "scaleX"), readFloat(font, "scaleY"));
+		_fontSettings.offset = new Vector2(readFloat(font, "offsetX"), readFloat(font, "offsetY"));
 
 		foreach (XmlNode node in locXmlDocument.SelectNodes("Strings/item")) {
 			_strings[node.Attributes["key"].Value] = node.InnerText;
 		}
 	}
 
-	private static float readFloat(XmlNode node, string attribute, float defaultValue) {
-		XmlAttribute attr = node.Attributes[attribute];
-		float value;
-		if (attr != null && float.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value)) {
-			return value;
-		}
-		return defaultValue;
+	private static float readFloat(XmlNode node, string attribute) {
+		return float.Parse(node.Attributes[attribute].Value, CultureInfo.InvariantCulture);
 	}
 }
