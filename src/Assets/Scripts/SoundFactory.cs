@@ -62,11 +62,7 @@ public class SoundFactory : MonoBehaviour {
 	public void playBulletSound(GunTypes gun, float volume) { play(pick(bulletSounds, category(gun)), volume); }
 
 	private static int category(GunTypes gun) {
-		CannonParams cannon;
-		if (Balance.instance != null && Balance.instance.cannons != null && Balance.instance.cannons.TryGetValue(gun, out cannon)) {
-			return cannon.gunType;
-		}
-		return 0;
+		return Balance.instance.cannons[gun].gunType;
 	}
 
 	private static AudioClip pick(AudioClip[] clips, int index) {

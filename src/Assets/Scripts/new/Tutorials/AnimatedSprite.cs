@@ -1,7 +1,6 @@
 using UnityEngine;
 
-// Frame animation of a UISprite (the tutorial's finger hint): cycles spriteName over frames;
-// without frames it blinks the sprite.
+// Frame animation of a UISprite (the tutorial's finger hint): cycles spriteName over frames.
 public class AnimatedSprite : MonoBehaviour {
 	public UISprite sprite;
 	public string[] frames;
@@ -10,23 +9,13 @@ public class AnimatedSprite : MonoBehaviour {
 	private int _frame;
 
 	public void StartAnimate() {
-		if (sprite == null) {
-			sprite = GetComponent<UISprite>();
-		}
 		_frame = 0;
 		CancelInvoke("nextFrame");
-		if (sprite != null) {
-			sprite.enabled = true;
-			InvokeRepeating("nextFrame", 0f, frameTime);
-		}
+		InvokeRepeating("nextFrame", 0f, frameTime);
 	}
 
 	private void nextFrame() {
-		if (frames != null && frames.Length > 0) {
-			sprite.spriteName = frames[_frame % frames.Length];
-		} else {
-			sprite.enabled = _frame % 2 == 0;
-		}
+		sprite.spriteName = frames[_frame % frames.Length];
 		_frame++;
 	}
 
