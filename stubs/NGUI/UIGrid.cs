@@ -12,7 +12,6 @@ public class UIGrid : MonoBehaviour
 	public float cellHeight = 200f;
 	public bool repositionNow = false;
 	public bool sorted = false;
-	public bool hideInactive = true;
 
 	bool mStarted = false;
 
@@ -42,7 +41,7 @@ public class UIGrid : MonoBehaviour
 		for (int i = 0; i < transform.childCount; i++)
 		{
 			Transform t = transform.GetChild(i);
-			if (t != null && (!hideInactive || t.gameObject.activeSelf)) list.Add(t);
+			if (t != null && t.gameObject.activeSelf) list.Add(t);
 		}
 		if (sorted) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
 		int x = 0;

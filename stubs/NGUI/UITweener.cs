@@ -4,21 +4,14 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Method { Linear, EaseIn, EaseOut, EaseInOut }
 	public enum Style { Once, Loop, PingPong }
 
-	public Method method = Method.Linear;
 	public Style style = Style.Once;
-	public float delay = 0f;
 	public float duration = 1f;
 
-	bool mStarted = false;
-	float mStartTime = 0f;
 	float mDuration = 0f;
 	float mAmountPerDelta = 1f;
 	float mFactor = 0f;
-
-	public float factor { get { return mFactor; } }
 
 	float amountPerDelta
 	{
@@ -35,23 +28,11 @@ public abstract class UITweener : MonoBehaviour
 
 	void Start()
 	{
-		if (!mStarted)
-		{
-			mStarted = true;
-			mStartTime = Time.time + delay;
-		}
 		Sample(mFactor, false);
 	}
 
 	void Update()
 	{
-		if (!mStarted)
-		{
-			mStarted = true;
-			mStartTime = Time.time + delay;
-		}
-		if (Time.time < mStartTime) return;
-
 		mFactor += amountPerDelta * Time.deltaTime;
 
 		if (style == Style.Loop)
@@ -87,21 +68,7 @@ public abstract class UITweener : MonoBehaviour
 
 	public void Sample(float factor, bool isFinished)
 	{
-		float val = Math.Clamp(factor, 0f, 1f);
-		const float pi2 = (float)(Math.PI * 2.0);
-		if (method == Method.EaseIn)
-		{
-			val = 1f - (float)Math.Sin(0.5f * Math.PI * (1f - val));
-		}
-		else if (method == Method.EaseOut)
-		{
-			val = (float)Math.Sin(0.5f * Math.PI * val);
-		}
-		else if (method == Method.EaseInOut)
-		{
-			val = val - (float)Math.Sin(val * pi2) / pi2;
-		}
-		OnUpdate(val, isFinished);
+		OnUpdate(Math.Clamp(factor, 0f, 1f), isFinished);
 	}
 
 	protected abstract void OnUpdate(float factor, bool isFinished);

@@ -19,7 +19,4 @@ public static class AdMobAndroidManager
 {
 	public static event Action receivedAdEvent;
 	public static event Action<string> failedToReceiveAdEvent;
-
-	public static void raiseReceivedAd() { receivedAdEvent?.Invoke(); }
-	public static void raiseFailedToReceiveAd(string error) { failedToReceiveAdEvent?.Invoke(error); }
 }

@@ -25,7 +25,4 @@ public static class ChartBoostAndroidManager
 {
 	public static event Action<string> didFailToLoadInterstitialEvent;
 	public static event Action<string> didFinishInterstitialEvent;
-
-	public static void raiseDidFailToLoadInterstitial(string location) { didFailToLoadInterstitialEvent?.Invoke(location); }
-	public static void raiseDidFinishInterstitial(string location) { didFinishInterstitialEvent?.Invoke(location); }
 }

@@ -24,12 +24,6 @@ public static class IABAndroidManager
 	public static event Action transactionsRestoredEvent;
 	public static event Action<string> transactionRestoreFailedEvent;
 
-	public static void raiseBillingSupported(bool supported) { billingSupportedEvent?.Invoke(supported); }
-	public static void raisePurchaseSignatureVerified(string signedData, string signature) { purchaseSignatureVerifiedEvent?.Invoke(signedData, signature); }
 	public static void raisePurchaseSucceeded(string productId) { purchaseSucceededEvent?.Invoke(productId); }
-	public static void raisePurchaseCancelled(string productId) { purchaseCancelledEvent?.Invoke(productId); }
-	public static void raisePurchaseRefunded(string productId) { purchaseRefundedEvent?.Invoke(productId); }
 	public static void raisePurchaseFailed(string error) { purchaseFailedEvent?.Invoke(error); }
-	public static void raiseTransactionsRestored() { transactionsRestoredEvent?.Invoke(); }
-	public static void raiseTransactionRestoreFailed(string error) { transactionRestoreFailedEvent?.Invoke(error); }
 }

@@ -30,17 +30,5 @@ public static class TapjoyAndroidManager
 	public static event Action getDisplayAdResponseEvent;
 	public static event Action<string> getDisplayAdResponseFailedEvent;
 
-	public static void raiseFeaturedAppDidLoad(Hashtable app) { featuredAppDidLoadEvent?.Invoke(app); }
-	public static void raiseFeaturedAppFailedToLoad() { featuredAppFailedToLoadEvent?.Invoke(); }
 	public static void raiseGetUpdatePoints(int points) { getUpdatePointsEvent?.Invoke(points); }
-	public static void raiseGetUpdatePointsFailed(string error) { getUpdatePointsFailedEvent?.Invoke(error); }
-	public static void raiseGetSpendPointsResponse(string param) { getSpendPointsResponseEvent?.Invoke(param); }
-	public static void raiseGetSpendPointsResponseFailed(string error) { getSpendPointsResponseFailedEvent?.Invoke(error); }
-	public static void raiseGetAwardPointsResponse(string param) { getAwardPointsResponseEvent?.Invoke(param); }
-	public static void raiseGetAwardPointsResponseFailed(string error) { getAwardPointsResponseFailedEvent?.Invoke(error); }
-	public static void raiseEarnedTapPoints(string param) { earnedTapPointsEvent?.Invoke(param); }
-	public static void raisePurchasedItemsDidLoad(ArrayList items) { purchasedItemsDidLoadEvent?.Invoke(items); }
-	public static void raiseVirtualGoodsDownloaded(string productName) { virtualGoodsDownloadedEvent?.Invoke(productName); }
-	public static void raiseGetDisplayAdResponse() { getDisplayAdResponseEvent?.Invoke(); }
-	public static void raiseGetDisplayAdResponseFailed(string error) { getDisplayAdResponseFailedEvent?.Invoke(error); }
 }

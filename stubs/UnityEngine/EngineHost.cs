@@ -240,51 +240,31 @@ namespace UnityEngine {
 	}
 
 	public static class Time {
-		internal static double now, real;
+		internal static double now;
 		public static float deltaTime { get; private set; }
 		public static float time => (float)now;
 		public static float smoothDeltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
-		public static float timeScale { get; set; } = 1;
-		public static float realtimeSinceStartup => (float)real;
-		public static float timeSinceLevelLoad => (float)now;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static int frameCount { get; private set; }
 		internal static void Advance(float dt) {
-			frameCount++; unscaledDeltaTime = dt; real += dt;
-			deltaTime = dt * timeScale; now += deltaTime;
+			frameCount++; deltaTime = dt; now += dt;
 			smoothDeltaTime = frameCount == 1 ? deltaTime : smoothDeltaTime * 0.8f + deltaTime * 0.2f;
 		}
-		internal static void ResetClock() { now = real = 0; frameCount = 0; deltaTime = smoothDeltaTime = unscaledDeltaTime = 0; timeScale = 1; }
+		internal static void ResetClock() { now = 0; frameCount = 0; deltaTime = smoothDeltaTime = 0; }
 	}
 
 	public static class Debug {
 		public static void Log(object message) => Console.WriteLine(message?.ToString() ?? "Null");
-		public static void Log(object message, Object context) => Log(message);
 		public static void LogWarning(object message) => Log(message);
-		public static void LogWarning(object message, Object context) => Log(message);
 		public static void LogError(object message) => Log(message);
-		public static void LogError(object message, Object context) => Log(message);
-		public static void LogException(Exception e) => Log(e);
-		public static void DrawLine(Vector3 a, Vector3 b) { }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-		public static void DrawRay(Vector3 a, Vector3 d) { }
-		public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
-		public static bool isDebugBuild => false;
 	}
 
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 
 	public static class Application {
 		public static bool isEditor => false;
-		public static bool isPlaying => true;
-		public static RuntimePlatform platform => RuntimePlatform.Android;
 		public static string loadedLevelName { get; internal set; } = "";
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-		public static string persistentDataPath => System.IO.Directory.GetCurrentDirectory();
 		public static void LoadLevel(string name) => EngineHost.LoadLevel(name);
 		public static void OpenURL(string url) => Console.WriteLine("OpenURL: " + url);
-		public static void Quit() => Console.WriteLine("Application.Quit");
 	}
 }

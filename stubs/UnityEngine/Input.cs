@@ -4,18 +4,15 @@ using System.IO;
 using System.Text.Json;
 
 namespace UnityEngine {
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch {
 		public Touch(TouchPhase phase, Vector2 position, Vector2 deltaPosition) {
-			this.phase = phase; this.position = position; this.deltaPosition = deltaPosition; fingerId = 0; deltaTime = 1f / 30f; tapCount = 1;
+			this.phase = phase; this.position = position; this.deltaPosition = deltaPosition;
 		}
 		public TouchPhase phase { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
-		public int fingerId { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 	}
 
 	public static class Input {
@@ -23,15 +20,14 @@ namespace UnityEngine {
 		public static Touch[] touches => touchList.ToArray();
 		public static int touchCount => touchList.Count;
 		public static Touch GetTouch(int i) => touchList[i];
-		public static bool multiTouchEnabled = true;
 		public static void SetTouches(params Touch[] t) {
 			touchList.Clear();
-			for (int i = 0; i < t.Length; i++) { var x = t[i]; if (x.fingerId == 0) x.fingerId = i; touchList.Add(x); }
+			touchList.AddRange(t);
 		}
 	}
 
 	public static class PlayerPrefs {
-		class Store { public Dictionary<string, int> ints { get; set; } = new(); public Dictionary<string, float> floats { get; set; } = new(); public Dictionary<string, string> strings { get; set; } = new(); }
+		class Store { public Dictionary<string, int> ints { get; set; } = new(); public Dictionary<string, string> strings { get; set; } = new(); }
 		static string _path = "PlayerPrefs.json";
 		static Store s;
 		public static string path { get => _path; set { _path = value; s = null; } }
@@ -43,19 +39,12 @@ namespace UnityEngine {
 				return s ??= new Store();
 			}
 		}
-		public static bool HasKey(string k) => S.ints.ContainsKey(k) || S.floats.ContainsKey(k) || S.strings.ContainsKey(k);
-		public static int GetInt(string k) => GetInt(k, 0);
-		public static int GetInt(string k, int d) => S.ints.TryGetValue(k, out var v) ? v : d;
-		public static float GetFloat(string k) => GetFloat(k, 0);
-		public static float GetFloat(string k, float d) => S.floats.TryGetValue(k, out var v) ? v : d;
-		public static string GetString(string k) => GetString(k, "");
-		public static string GetString(string k, string d) => S.strings.TryGetValue(k, out var v) ? v : d;
+		public static bool HasKey(string k) => S.ints.ContainsKey(k) || S.strings.ContainsKey(k);
+		public static int GetInt(string k) => S.ints.TryGetValue(k, out var v) ? v : 0;
+		public static string GetString(string k) => S.strings.TryGetValue(k, out var v) ? v : "";
 		public static void SetInt(string k, int v) { Drop(k); S.ints[k] = v; Save(); }
-		public static void SetFloat(string k, float v) { Drop(k); S.floats[k] = v; Save(); }
 		public static void SetString(string k, string v) { Drop(k); S.strings[k] = v ?? ""; Save(); }
-		static void Drop(string k) { S.ints.Remove(k); S.floats.Remove(k); S.strings.Remove(k); }
-		public static void DeleteKey(string k) { Drop(k); Save(); }
-		public static void DeleteAll() { s = new Store(); Save(); }
+		static void Drop(string k) { S.ints.Remove(k); S.strings.Remove(k); }
 		public static void Save() {
 			string dir = Path.GetDirectoryName(Path.GetFullPath(_path));
 			if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);

@@ -6,7 +6,6 @@ using System.Linq;
 
 namespace UnityEngine {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum HideFlags { None = 0, DontSave = 52 }
 
 	public class Object {
 		internal bool destroyed;
@@ -15,30 +14,24 @@ namespace UnityEngine {
 			get => this is Component c ? (ReferenceEquals(c.go, null) ? "" : c.go._name) : _name;
 			set { if (this is Component c) { if (!ReferenceEquals(c.go, null)) c.go._name = value; } else _name = value; }
 		}
-		public HideFlags hideFlags;
-		public int GetInstanceID() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 
 		internal static bool Dead(Object o) => ReferenceEquals(o, null) || o.destroyed;
 		public static implicit operator bool(Object o) => !Dead(o);
 		public static bool operator ==(Object a, Object b) { bool an = Dead(a), bn = Dead(b); return an || bn ? an && bn : ReferenceEquals(a, b); }
 		public static bool operator !=(Object a, Object b) => !(a == b);
 		public override bool Equals(object o) => o is Object u ? this == u : o == null && Dead(this);
-		public override int GetHashCode() => GetInstanceID();
+		public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 		public override string ToString() => name + " (" + GetType().FullName + ")";
 
-		public static Object Instantiate(Object original) => Cloner.Instantiate(original, null);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Instantiate(original, (position, rotation));
 		public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Instantiate(original, null);
 		public static void Destroy(Object o) => EngineHost.Destroy(o, -1);
 		public static void Destroy(Object o, float t) => EngineHost.Destroy(o, t);
-		public static void DestroyImmediate(Object o) => EngineHost.DestroyNow(o);
 		public static void DontDestroyOnLoad(Object o) {
 			GameObject g = o as GameObject ?? (o as Component)?.go;
 			if (!Dead(g)) g.transform.root.gameObject.dontDestroy = true;
 		}
 		public static Object FindObjectOfType(Type t) => EngineHost.FindObjects(t).FirstOrDefault();
-		public static Object[] FindObjectsOfType(Type t) => EngineHost.FindObjects(t).ToArray();
-		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 		public static T[] FindObjectsOfType<T>() where T : Object => EngineHost.FindObjects(typeof(T)).Cast<T>().ToArray();
 	}
 
@@ -47,22 +40,17 @@ namespace UnityEngine {
 		internal Transform tr;
 		internal bool self = true, isTemplate, dontDestroy;
 		string _tag = "Untagged";
-		public int layer;
 
-		public GameObject() : this("New Game Object") { }
-		public GameObject(string name, params Type[] types) {
+		public GameObject(string name) {
 			_name = name;
 			tr = new Transform { go = this };
 			components.Add(tr);
 			isTemplate = EngineHost.suspend > 0;
 			if (!isTemplate) EngineHost.objects.Add(this);
-			foreach (var t in types) AddComponent(t);
 		}
 
 		public Transform transform => tr;
-		public GameObject gameObject => this;
 		public string tag { get => _tag; set => _tag = value ?? "Untagged"; }
-		public bool CompareTag(string t) => _tag == t;
 		public bool activeSelf => self;
 		internal bool Chain() { for (Transform t = tr; t != null; t = t.parentT) if (!t.go.self) return false; return true; }
 		internal bool Live => !destroyed && !isTemplate && Chain();
@@ -80,11 +68,7 @@ namespace UnityEngine {
 		}
 
 		public Collider collider => GetComponent<Collider>();
-		public Rigidbody rigidbody => GetComponent<Rigidbody>();
-		public AudioSource audio => GetComponent<AudioSource>();
 		public Animation animation => GetComponent<Animation>();
-		public Renderer renderer => GetComponent<Renderer>();
-		public Camera camera => GetComponent<Camera>();
 
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 		public Component AddComponent(string typeName) {
@@ -94,8 +78,6 @@ namespace UnityEngine {
 		}
 		public Component AddComponent(Type t) {
 			if (t == typeof(Transform)) return tr;
-			foreach (RequireComponent rc in t.GetCustomAttributes(typeof(RequireComponent), true))
-				if (GetComponent(rc.m_Type0) == null) AddComponent(rc.m_Type0);
 			var c = (Component)Activator.CreateInstance(t, true);
 			c.go = this;
 			components.Add(c);
@@ -105,10 +87,7 @@ namespace UnityEngine {
 
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
 		public Component GetComponent(Type t) { foreach (var c in components) if (!c.destroyed && t.IsInstanceOfType(c)) return c; return null; }
-		public Component GetComponent(string type) { foreach (var c in components) if (!c.destroyed && c.GetType().Name == type) return c; return null; }
-		public T[] GetComponents<T>() => components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
 		public Component[] GetComponents(Type t) => components.Where(c => !c.destroyed && t.IsInstanceOfType(c)).ToArray();
-		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
 		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray();
 		public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) {
@@ -119,19 +98,8 @@ namespace UnityEngine {
 		}
 
 		public void SendMessage(string method) => EngineHost.Send(this, method, null, false, SendMessageOptions.RequireReceiver);
-		public void SendMessage(string method, object value) => EngineHost.Send(this, method, value, true, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string method, SendMessageOptions o) => EngineHost.Send(this, method, null, false, o);
 		public void SendMessage(string method, object value, SendMessageOptions o) => EngineHost.Send(this, method, value, true, o);
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) {
-			bool any = false;
-			foreach (var g in EngineHost.Subtree(this)) if (g.Live) any |= EngineHost.Send(g, method, value, value != null, SendMessageOptions.DontRequireReceiver);
-			if (!any && o == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + method + " has no receiver!");
-		}
-		public void SendMessageUpwards(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) {
-			bool any = false;
-			for (Transform t = tr; t != null; t = t.parentT) any |= EngineHost.Send(t.go, method, value, value != null, SendMessageOptions.DontRequireReceiver);
-			if (!any && o == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessageUpwards " + method + " has no receiver!");
-		}
 
 		public static GameObject Find(string name) {
 			if (name == null) return null;
@@ -146,7 +114,6 @@ namespace UnityEngine {
 			return null;
 		}
 		public static GameObject FindGameObjectWithTag(string tag) => EngineHost.objects.FirstOrDefault(g => g.Live && g._tag == tag);
-		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
 		public static GameObject[] FindGameObjectsWithTag(string tag) => EngineHost.objects.Where(g => g.Live && g._tag == tag).ToArray();
 	}
 
@@ -154,29 +121,13 @@ namespace UnityEngine {
 		internal GameObject go;
 		public GameObject gameObject => go;
 		public Transform transform => go?.tr;
-		public string tag { get => go.tag; set => go.tag = value; }
-		public bool CompareTag(string t) => go.CompareTag(t);
 		public Collider collider => go.collider;
-		public Rigidbody rigidbody => go.rigidbody;
-		public AudioSource audio => go.audio;
-		public Animation animation => go.animation;
-		public Renderer renderer => go.renderer;
-		public Camera camera => go.camera;
+		public Rigidbody rigidbody => go.GetComponent<Rigidbody>();
+		public AudioSource audio => go.GetComponent<AudioSource>();
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type t) => go.GetComponent(t);
-		public Component GetComponent(string t) => go.GetComponent(t);
-		public T[] GetComponents<T>() => go.GetComponents<T>();
-		public Component[] GetComponents(Type t) => go.GetComponents(t);
-		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
-		public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) => go.GetComponentsInChildren(t, includeInactive);
-		public void SendMessage(string method) => go.SendMessage(method);
-		public void SendMessage(string method, object value) => go.SendMessage(method, value);
-		public void SendMessage(string method, SendMessageOptions o) => go.SendMessage(method, o);
 		public void SendMessage(string method, object value, SendMessageOptions o) => go.SendMessage(method, value, o);
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) => go.BroadcastMessage(method, value, o);
-		public void SendMessageUpwards(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) => go.SendMessageUpwards(method, value, o);
 	}
 
 	public class Behaviour : Component {
@@ -197,30 +148,21 @@ namespace UnityEngine {
 
 	public class MonoBehaviour : Behaviour {
 		internal bool awoken, started;
-		public bool useGUILayout = true;
-		public static void print(object message) => Debug.Log(message);
 		public void Invoke(string method, float time) => EngineHost.AddInvoke(this, method, time, -1);
 		public void InvokeRepeating(string method, float time, float repeatRate) => EngineHost.AddInvoke(this, method, time, repeatRate);
-		public void CancelInvoke() => EngineHost.invokes.RemoveAll(i => i.owner == (object)this);
 		public void CancelInvoke(string method) => EngineHost.invokes.RemoveAll(i => i.owner == (object)this && i.method == method);
-		public bool IsInvoking() => EngineHost.invokes.Any(i => i.owner == (object)this);
 		public bool IsInvoking(string method) => EngineHost.invokes.Any(i => i.owner == (object)this && i.method == method);
 		public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.StartCo(this, routine, null);
-		public Coroutine StartCoroutine(string method) => StartCoroutine(method, null);
-		public Coroutine StartCoroutine(string method, object value) {
-			var mi = EngineHost.FindMethod(GetType(), method, value != null ? 1 : 0);
+		public Coroutine StartCoroutine(string method) {
+			var mi = EngineHost.FindMethod(GetType(), method, 0);
 			if (mi == null) { Debug.LogError("Coroutine '" + method + "' couldn't be started!"); return null; }
-			object r = EngineHost.Call(this, mi, value, value != null);
+			object r = EngineHost.Call(this, mi, null, false);
 			return r is IEnumerator e ? EngineHost.StartCo(this, e, method) : null;
 		}
 		public void StopCoroutine(string method) { foreach (var c in EngineHost.coroutines) if (c.owner == (object)this && c.method == method) c.done = true; }
-		public void StopCoroutine(IEnumerator routine) { foreach (var c in EngineHost.coroutines) if (c.owner == (object)this && c.routine == routine) c.done = true; }
-		public void StopCoroutine(Coroutine co) { if (co != null) co.done = true; }
-		public void StopAllCoroutines() { foreach (var c in EngineHost.coroutines) if (c.owner == (object)this) c.done = true; }
 	}
 
-	public class YieldInstruction { }
-	public sealed class Coroutine : YieldInstruction {
+	public sealed class Coroutine {
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal string method;
@@ -229,18 +171,11 @@ namespace UnityEngine {
 		internal double resumeTime;
 		internal Coroutine waitFor;
 	}
-	public sealed class WaitForSeconds : YieldInstruction {
+	public sealed class WaitForSeconds {
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute {
-		public Type m_Type0; public RequireComponent(Type t) { m_Type0 = t; }
-	}
 }

@@ -12,22 +12,19 @@ namespace UnityEngine {
 		public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
 		internal static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
-		public static Object Load(string path) => Load(path, typeof(Object));
-		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-		public static Object Load(string path, Type type) {
+		public static Object Load(string path) {
 			if (string.IsNullOrEmpty(path)) return null;
 			if (!cache.TryGetValue(path, out var o)) {
 				string b = Path.Combine(root, path);
 				if (File.Exists(b + ".prefab.json")) o = Prefab.Build(path, b + ".prefab.json");
 				else if (File.Exists(b + ".xml")) o = new TextAsset(File.ReadAllText(b + ".xml")) { name = Path.GetFileName(path) };
 				else if (File.Exists(b + ".txt")) o = new TextAsset(File.ReadAllText(b + ".txt")) { name = Path.GetFileName(path) };
-				else if (File.Exists(b + ".png") || File.Exists(b + ".jpg")) o = new Texture2D(1, 1) { name = Path.GetFileName(path) };
+				else if (File.Exists(b + ".png") || File.Exists(b + ".jpg")) o = new Texture2D { name = Path.GetFileName(path) };
 				else if (File.Exists(b + ".wav") || File.Exists(b + ".ogg") || File.Exists(b + ".mp3")) o = new AudioClip { name = Path.GetFileName(path) };
 				cache[path] = o;
 			}
-			return o != null && type.IsInstanceOfType(o) ? o : null;
+			return o;
 		}
-		public static void UnloadUnusedAssets() { }
 	}
 
 	static class Prefab {
@@ -62,7 +59,6 @@ namespace UnityEngine {
 			if (go == null) { go = new GameObject(parts[^1]); if (parent != null) Attach(go.tr, parent); }
 			if (e.TryGetProperty("tag", out var t)) go.tag = t.GetString();
 			if (e.TryGetProperty("active", out var a)) go.self = a.GetBoolean();
-			if (e.TryGetProperty("layer", out var l)) go.layer = l.GetInt32();
 			if (e.TryGetProperty("position", out var p)) go.tr.lp = (Vector3)Convert(p, typeof(Vector3), null, null);
 			if (e.TryGetProperty("rotation", out var r)) go.tr.lr = (Quaternion)Convert(r, typeof(Quaternion), null, null);
 			if (e.TryGetProperty("scale", out var s)) go.tr.ls = (Vector3)Convert(s, typeof(Vector3), null, null);
@@ -97,12 +93,11 @@ namespace UnityEngine {
 			if (t == typeof(bool)) return v.ValueKind == JsonValueKind.True || (v.ValueKind == JsonValueKind.Number && v.GetDouble() != 0);
 			if (t.IsEnum) return v.ValueKind == JsonValueKind.String ? Enum.Parse(t, v.GetString(), true) : Enum.ToObject(t, v.GetInt64());
 			if (t.IsPrimitive || t == typeof(decimal)) return System.Convert.ChangeType(v.ValueKind == JsonValueKind.String ? (object)v.GetString() : v.GetDouble(), t, System.Globalization.CultureInfo.InvariantCulture);
-			if (v.ValueKind == JsonValueKind.Array && (t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Vector4) || t == typeof(Color) || t == typeof(Quaternion) || t == typeof(Rect))) {
+			if (v.ValueKind == JsonValueKind.Array && (t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Color) || t == typeof(Quaternion) || t == typeof(Rect))) {
 				float[] f = v.EnumerateArray().Select(x => (float)x.GetDouble()).ToArray();
 				float F(int i, float d = 0) => i < f.Length ? f[i] : d;
 				if (t == typeof(Vector2)) return new Vector2(F(0), F(1));
 				if (t == typeof(Vector3)) return new Vector3(F(0), F(1), F(2));
-				if (t == typeof(Vector4)) return new Vector4(F(0), F(1), F(2), F(3));
 				if (t == typeof(Color)) return new Color(F(0), F(1), F(2), F(3, 1));
 				if (t == typeof(Rect)) return new Rect(F(0), F(1), F(2), F(3));
 				return f.Length == 4 ? new Quaternion(f[0], f[1], f[2], f[3]) : Quaternion.Euler(F(0), F(1), F(2));
@@ -177,7 +172,7 @@ namespace UnityEngine {
 		}
 
 		static GameObject Copy(GameObject s, Transform parent, Dictionary<Object, Object> map, List<(Component, Component)> pairs) {
-			var g = new GameObject(s._name) { tag = s.tag, layer = s.layer, self = s.self };
+			var g = new GameObject(s._name) { tag = s.tag, self = s.self };
 			map[s] = g; map[s.tr] = g.tr;
 			g.tr.lp = s.tr.lp; g.tr.lr = s.tr.lr; g.tr.ls = s.tr.ls;
 			if (parent != null) { g.tr.parentT = parent; parent.children.Add(g.tr); }
