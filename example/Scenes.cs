@@ -79,11 +79,8 @@ public static class Scenes {
 		menu._bankPopup = load("Popups/popupBank");
 		menu._newMap = load("Popups/popupNewMap");
 		menu._newDifficulty = load("Popups/popupNewDifficulty");
-		menu._languagePopup = load("Popups/popupLanguage");
 		menu._tutorialConfirm = load("Popups/popupTutorialConfirm");
-		menu._tutorialPopup = load("Popups/popupTutorialCustom");
 		menu._tutorialComplete = load("Popups/popupTutorialComplete");
-		menu._notEnoughMoney = load("Popups/popupNotEnoughMoney");
 
 		ResourceManager resources = add<ResourceManager>("ResourceManager");
 		resources.kletka_transform = point("kletka", -3.4f, 0.6f, -1f);

@@ -73,7 +73,9 @@ public class MenuTests {
 		GameGuiEventsHandler.instance.showFinishPopup(true);
 		string brief = launch.Play("wait 1\ntap ButtonNext\nwait 1\nscreen");
 		Assert.Contains("BriefingText: " + StringsManager.instance.getString("mission_4"), brief);
-		Assert.Contains("popup: popupNewMap", launch.Play("tap BackButton\ntap BackButton\nwait 1\nscreen"));
+		string newMap = launch.Play("tap BackButton\ntap BackButton\nwait 1\nscreen");
+		Assert.Contains("popup: popupNewMap", newMap);
+		Assert.Contains("newMapLabel: " + StringsManager.instance.getString("secondWorldName"), newMap);
 		launch.Play("tap Button\ntap BackButton\ntap PlayButton\ntap ButtonHard\ntap World4\ntap Button4\ntap StartButton");
 		GameGuiEventsHandler.instance.showFinishPopup(true);
 		string extreme = launch.Play("wait 1\ntap ButtonNext\nwait 1\nscreen");

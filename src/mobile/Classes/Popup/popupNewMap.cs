@@ -46,16 +46,16 @@ public class popupNewMap : popupBase {
 		
 		LevelResult[] lvlResult = PlayerProfile.getPlayerProgress().progress;
 		
-		if (lvlResult[20].status == (int)MissionStatus.Completed) {
+		if (lvlResult[20].status == (int)MissionStatus.Open) {
 			worldName = StringsManager.instance.getString("fifthWorldName");
 		}
-		else if (lvlResult[15].status == (int)MissionStatus.Completed) {
+		else if (lvlResult[15].status == (int)MissionStatus.Open) {
 			worldName = StringsManager.instance.getString("fourthWorldName");
 		}
-		else if (lvlResult[10].status == (int)MissionStatus.Completed) {
+		else if (lvlResult[10].status == (int)MissionStatus.Open) {
 			worldName = StringsManager.instance.getString("thirdWorldName");
 		}
-		else if (lvlResult[5].status == (int)MissionStatus.Completed) {
+		else if (lvlResult[5].status == (int)MissionStatus.Open) {
 			worldName = StringsManager.instance.getString("secondWorldName");
 		}
 		
