@@ -140,6 +140,7 @@ public class PathNavigator2 : PathNavigatorBase
 			base.StopCoroutine ("moveCharacterCor");
 			if (this.indexNextWP == this.currentPath.waypoints.Length - 1) {
 				if (GameplayManager.isGame) {
+					this.isMoving_ = false;
 					if (this.isEnemy) {
 						this.characterTarget.GetComponent<Animation> ().Play ("charge");
 						this.characterTransform.LookAt (this.behaviour.weapons [this.currentPlayerPosition].can.transform);
@@ -150,7 +151,6 @@ public class PathNavigator2 : PathNavigatorBase
 						this.characterTransform.LookAt (this.PlayerBevaviour.weapons [global::PlayerBevaviour.currentWeapon].can.transform);
 						this.characterTarget.GetComponent<Animation> ().Play ("idle");
 					}
-					this.isMoving_ = false;
 				}
 			} else {
 				this.indexNextWP++;

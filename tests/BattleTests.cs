@@ -192,6 +192,14 @@ public class BattleTests {
 		}
 		Assert.True(applied.Count == 7 && fish > 0);
 		Assert.Equal(0, EngineHost.exceptions);
+
+		// two bonuses used within the second before the first leaves the HUD: both leave it
+		battle(launch);
+		BonusManager.instance.addRandomBonus();
+		BonusManager.instance.addRandomBonus();
+		launch.Play("tap BonusButton1\ntap BonusButton2\nwait 2");
+		Assert.Null(GameObject.Find("BonusButton1"));
+		Assert.Equal(0, EngineHost.exceptions);
 	}
 
 	[Fact]

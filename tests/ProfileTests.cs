@@ -10,8 +10,11 @@ public class ProfileTests {
 		PlayerProfile.inventory.updateManowar(ManowarTypes.manowar09);
 		PlayerProfile.completeLevel(0, new LevelResult(true, false, true, 150));
 		PlayerProfile.getPlayerProgress().setCurrentLocation(1);
+		PlayerProfile.adjustScores(150);
 
 		launch.Start();
+		PlayerProfile.adjustScores(50);
+		Assert.Equal(200, PersistentData.GetScores());
 		Assert.Equal(Difficulty.Hard, PlayerProfile.currentDifficulty);
 		Assert.Equal(1, PlayerProfile.getPlayerProgress().currentMission);
 		Assert.Contains(GunTypes.cannon_05, PlayerProfile.inventory.cannons);

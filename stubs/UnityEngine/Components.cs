@@ -38,7 +38,7 @@ namespace UnityEngine {
 
 	public class Rigidbody : Component {
 		public readonly List<(Vector3 force, ForceMode mode)> forces = new List<(Vector3, ForceMode)>();
-		public Vector3 worldCenterOfMass => transform.position;
+		public Vector3 velocity;
 		public void AddRelativeForce(Vector3 f, ForceMode mode) => forces.Add((transform.TransformDirection(f), mode));
 	}
 

@@ -85,6 +85,8 @@ public class INGameGUI : MonoBehaviour {
         AchievmentsManager.instance.honeyCount++;
         CancelInvoke("honeyDamage");
         CancelInvoke("stopHoney");
+        StopCoroutine("scaleBeesUp");
+        StopCoroutine("scaleBeesDown");
         StartCoroutine("scaleBeesUp");
         honeyBonus.active = true;
         honeyBonus.GetComponent<Animation>().Stop();
@@ -139,6 +141,8 @@ public class INGameGUI : MonoBehaviour {
         SoundFactory.I.playFirefallSound();
         AchievmentsManager.instance.firefallCount++;
         GameObject.Find("EnemyManowar").GetComponent<HealthController>().firefallDamageAdjust();
+        CancelInvoke("firefallDamage");
+        CancelInvoke("stopFirefall");
         InvokeRepeating("firefallDamage", 0.0f, 0.05f);
 		Invoke("stopFirefall", 1.5f);
 		GameObject.Find("firefall").GetComponent<Animation>().Stop();

@@ -12,7 +12,7 @@ public class OnTouchDown : MonoBehaviour
                 Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(i).position);
                 if (Physics.Raycast(ray, out hit))
                 {
-                    hit.transform.gameObject.SendMessage("OnMouseDown");
+                    hit.transform.gameObject.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
                 }
             }
         }

@@ -97,6 +97,7 @@ public class CameraMover : MonoBehaviour {
 	void ChangeCameraPosition(int id, float delay=0){
 		if(!can_switch_camera_point) return;
 		if(id==current_screen_id) return;
-		ChangeCameraPositionImmediately(id);
+		if(smooth_transition) ChangeCameraPositionSmooth(id, delay);
+		else ChangeCameraPositionImmediately(id);
 	}
 }

@@ -172,6 +172,9 @@ public class guiScreenMapDetails : guiScreenBase {
 
 	private void	onSelect4()
 	{
+		if(!PostSignMenuButtonB.isStarted)
+		   return;
+		
 		loadMission(_currentChapter * 5 + 3);
 	}
 

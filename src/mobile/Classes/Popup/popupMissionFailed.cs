@@ -29,6 +29,7 @@ public class popupMissionFailed : popupBase {
 		_messageLabel.text = StringsManager.instance.getString("BattleLose");
 		_menuButtonLabel.text = StringsManager.instance.getString("Map");
 		_replayButtonLabel.text = StringsManager.instance.getString("Replay");
+		_shopLabel.text = StringsManager.instance.getString("Shop");
 
 		BangPlayHavenManager.openPlacement("game_over_screen",true);
 	}

@@ -12,6 +12,10 @@ public class popupTutorialCustom : popupBase {
 	void Awake () {
 		base.init();
 
+		_titleLabel = transform.FindChild("Camera/AnchorCenter/Panel/titleLabel").GetComponent<UILabel>();
+		base.makeRelativeSize(_titleLabel);
+		_messageLabel = transform.FindChild("Camera/AnchorCenter/Panel/messageLabel").GetComponent<UILabel>();
+		base.makeRelativeSize(_messageLabel);
 		_okButtonLabel = transform.FindChild("Camera/AnchorBottomRight/Panel/OkButton/label").GetComponent<UILabel>();
 		base.makeRelativeSize(_okButtonLabel);
         _shutter1 = transform.FindChild("Camera/AnchorCenter/Panel/shutter1").GetComponent<UISprite>();

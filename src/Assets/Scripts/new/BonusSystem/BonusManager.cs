@@ -19,7 +19,7 @@ public class BonusManager : MonoBehaviour {
 
 	private List<BonusType> _bonusStack;
 	
-	private int _indexForDeleting = -1;
+	private Queue<BonusType> _bonusesForDeleting = new Queue<BonusType>();
 
 	void Awake () {
 		_bonusStack = new List<BonusType>();
@@ -47,7 +47,7 @@ public class BonusManager : MonoBehaviour {
 
 		PlayerBevaviour.shotBlock = true;
 		
-		_indexForDeleting = index;
+		_bonusesForDeleting.Enqueue(_bonusStack[index]);
 		
 		BonusType bonus = _bonusStack[index];
 		AnalyticsManager.instance.useSkillEvent(bonus.ToString());
@@ -94,8 +94,8 @@ public class BonusManager : MonoBehaviour {
 	}
 
 	private void updateBonusHuds() {
-		BonusType bonus = _bonusStack[_indexForDeleting];
-		_bonusStack.RemoveAt(_indexForDeleting);
+		BonusType bonus = _bonusesForDeleting.Dequeue();
+		_bonusStack.Remove(bonus);
 		
 		GameGuiEventsHandler.instance.updateBonusHuds(_bonusStack, bonus.ToString());		
 	}

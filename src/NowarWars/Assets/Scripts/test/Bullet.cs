@@ -46,7 +46,7 @@ public  class Bullet : MonoBehaviour
 		 void Update ()
 		{
 			if (useLook) {
-				transform.rotation = Quaternion.LookRotation (rigidbody.worldCenterOfMass);	
+				transform.rotation = Quaternion.LookRotation (rigidbody.velocity);	
 			}
 		}
 		
@@ -270,7 +270,7 @@ public  class Bullet : MonoBehaviour
 		{
 			int luckyNumber = UnityEngine.Random.Range (0, 100);
 
-			if (luckyNumber > parentGunInfo.crit) {
+			if (luckyNumber >= parentGunInfo.crit) {
 				return false;
 			}
             

@@ -95,11 +95,11 @@ public class cannonItem : storeItemBase
 		}
 		else
 		{
-			_cannonName.color = new Color(69f, 33f, 9f, 255f);
-			_damageLabel.color = new Color(69f, 33f, 9f, 255f);
-			_healthLabel.color = new Color(69f, 33f, 9f, 255f);
-			_moneyLabel.color = new Color(69f, 33f, 9f, 255f);
-			_timeLabel.color = new Color(69f, 33f, 9f, 255f);
+			_cannonName.color = new Color32(69, 33, 9, 255);
+			_damageLabel.color = new Color32(69, 33, 9, 255);
+			_healthLabel.color = new Color32(69, 33, 9, 255);
+			_moneyLabel.color = new Color32(69, 33, 9, 255);
+			_timeLabel.color = new Color32(69, 33, 9, 255);
 			_backgroundSprite.spriteName = "premium_frame";
 			_moneyLabel.text = Balance.instance.cannons[_gunType].costRubies.ToString();
 			_moneyIcon.spriteName = "Diamonds";

@@ -52,10 +52,10 @@ public class cannonPlayerItem : storeItemBase
 		}
 		else
 		{
-			_cannonName.color = new Color(69f, 33f, 9f, 255f);
-			_damageLabel.color = new Color(69f, 33f, 9f, 255f);
-			_healthLabel.color = new Color(69f, 33f, 9f, 255f);
-			_moneyLabel.color = new Color(69f, 33f, 9f, 255f);
+			_cannonName.color = new Color32(69, 33, 9, 255);
+			_damageLabel.color = new Color32(69, 33, 9, 255);
+			_healthLabel.color = new Color32(69, 33, 9, 255);
+			_moneyLabel.color = new Color32(69, 33, 9, 255);
 			_backgroundSprite.spriteName = "Gui_armory_and_inventjry_item_frame_left_-1_donat";
 			_moneyLabel.text = (Balance.instance.cannons[_gunType].costRubies / 2).ToString();
 			_moneyIcon.spriteName = "Diamonds";

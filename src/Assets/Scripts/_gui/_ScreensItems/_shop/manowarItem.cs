@@ -72,10 +72,10 @@ public class manowarItem : storeItemBase
 		}
 		else
 		{
-			_manowarName.color = new Color(69f, 33f, 9f, 255f);
-			_armorLabel.color = new Color(69f, 33f, 9f, 255f);
-			_healthLabel.color = new Color(69f, 33f, 9f, 255f);
-			_moneyLabel.color = new Color(69f, 33f, 9f, 255f);
+			_manowarName.color = new Color32(69, 33, 9, 255);
+			_armorLabel.color = new Color32(69, 33, 9, 255);
+			_healthLabel.color = new Color32(69, 33, 9, 255);
+			_moneyLabel.color = new Color32(69, 33, 9, 255);
 			_backgroundSprite.spriteName = "premium_frame";
 			_moneyLabel.text = Balance.instance.manowars[_manowarType].costRubies.ToString();
 			_moneyIcon.spriteName = "Diamonds";

@@ -206,6 +206,7 @@ public class PlayerProfile {
 		}
 		
 		_currentDifficulty = PersistentData.GetDiffLevel();
+		_playerScores = PersistentData.GetScores();
 		inventory = new Inventory(PersistentData.GetInventory(), PersistentData.GetManowarName());
 	}
 	
