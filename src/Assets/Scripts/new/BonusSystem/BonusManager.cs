@@ -47,9 +47,8 @@ public class BonusManager : MonoBehaviour {
 
 		PlayerBevaviour.shotBlock = true;
 		
-		_bonusesForDeleting.Enqueue(_bonusStack[index]);
-		
 		BonusType bonus = _bonusStack[index];
+		_bonusesForDeleting.Enqueue(bonus);
 		AnalyticsManager.instance.useSkillEvent(bonus.ToString());
 		
 		Logger.Log("Activate bonus - " + bonus.ToString());	
