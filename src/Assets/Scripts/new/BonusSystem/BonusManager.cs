@@ -19,10 +19,11 @@ public class BonusManager : MonoBehaviour {
 
 	private List<BonusType> _bonusStack;
 	
-	private Queue<BonusType> _bonusesForDeleting = new Queue<BonusType>();
+	private Queue<BonusType> _bonusesForDeleting;
 
 	void Awake () {
 		_bonusStack = new List<BonusType>();
+		_bonusesForDeleting = new Queue<BonusType>();
 	}
 
 	public void addRandomBonus() {
