@@ -48,9 +48,11 @@ public static class Scenes {
 		PurchaseManager purchases = add<PurchaseManager>("PurchaseManager");
 		purchases._purchaseResult = load("Popups/popupPurchaseResult");
 		purchases._purchaseProcess = load("Popups/popupWaiting");
+		AudioSource music = add<AudioSource>("AmbientMusicGO");
+		music.gameObject.AddComponent<IgnoreVolume>();
 		active(popups, purchases, add<SoundFactory>("SoundFactory"), add<SettingsManager>("SettingsManager"),
 			add<ADManager>("ADManager"), add<BANGTapjoyManager>("BANGTapjoyManager"),
-			add<AudioSource>("AmbientMusicGO"), add<LocalizationHelper>("LocalizationHelper"));
+			music, add<LocalizationHelper>("LocalizationHelper"));
 	}
 
 	public static void MainMenu() {

@@ -11,6 +11,8 @@ public class BANGTapjoyManager : MonoBehaviour
 
     public static bool isShowView = false;
 
+    private int _pointsToGrant;
+
     public static BANGTapjoyManager instance
     {
         get { return _instance; }
@@ -124,9 +126,7 @@ public class BANGTapjoyManager : MonoBehaviour
             return;
         }
         
-        PlayerProfile.adjustGold(points);
-        PlayerProfile.save();
-
+        _pointsToGrant = points;
         TapjoyAndroid.spendTapPoints(points);
     }
 
@@ -138,6 +138,10 @@ public class BANGTapjoyManager : MonoBehaviour
     void getSpendPointsResponseEvent(string param)
     {
         TSLogger.DEBUG(TAG, "getSpendPointsResponseEvent: " + param);
+
+        PlayerProfile.adjustGold(_pointsToGrant);
+        PlayerProfile.save();
+        _pointsToGrant = 0;
     }
 
     void getSpendPointsResponseFailedEvent(string error)
