@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Game responsible for managing state and logic around all Playhaven calls
+/// Class responsible for managing state and logic around all Playhaven calls
 /// </summary>
 public class BangPlayHavenManager : MonoBehaviour 
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using AssemblyCSharp;
 
 /// <summary>
-/// Game responsible for handling purchases made through PlayHaven.
+/// Class responsible for handling purchases made through PlayHaven.
 /// </summary>
 public class BangPlayHavenPurchaseHandler : MonoBehaviour 
 {

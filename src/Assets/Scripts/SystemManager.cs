@@ -3,7 +3,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Game responsible for managing which Operating System we're running on (iOS, GooglePlay, Cydia, etc.)
+/// Class responsible for managing which Operating System we're running on (iOS, GooglePlay, Cydia, etc.)
 /// </summary>
 public class SystemManager
 {
