@@ -106,10 +106,10 @@ public class ResourceManager : MonoBehaviour {
 	}
 	
 	public string getCannonPreviewForCategory (int type) {
-		if (type == 3) {
+		if (type == (int)CannonCategory.speed) {
 			return "speedBackground";
 		}
-		else if (type == 2) {
+		else if (type == (int)CannonCategory.mortira) {
 			return "mortiraBackground";
 		}
 		return "gaubBackground";  //gaub by default

@@ -103,13 +103,13 @@ public class Balance : MonoBehaviour {
 		foreach (GunTypes key in cannons.Keys) {
 			CannonParams cannonDesc = cannons[key];
 			switch ( cannonDesc.gunType ){
-				case 1:
+				case (int)CannonCategory.gaub:
 					shop_list_cannons_gaub.Add(cannonDesc.cannonType);
 					break;
-				case 2:
+				case (int)CannonCategory.mortira:
 					shop_list_cannons_mortira.Add(cannonDesc.cannonType);
 					break;
-				case 3:
+				case (int)CannonCategory.speed:
 					shop_list_cannons_speed.Add(cannonDesc.cannonType);
 					break;
 			}

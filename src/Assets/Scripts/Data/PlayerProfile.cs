@@ -48,7 +48,7 @@ public class LevelResult {
 		Debug.Log("accuracy = " + accuracyStar);
 	}
 	
-	public bool isAvailable { get { return status == 1 || status == 2; } }
+	public bool isAvailable { get { return status == (int)MissionStatus.Open || status == (int)MissionStatus.Completed; } }
 }
 
 public class PlayerProfile {
@@ -69,7 +69,7 @@ public class PlayerProfile {
 	
 	public static void adjustGold (int gold) {
 		if(gold < 0) {
-			AchievmentsManager.instance.coinsCount += (int)Mathf.Abs(gold);
+			AchievmentsManager.instance.coinsCount += Mathf.Abs(gold);
 		}
 		int currentGold = PersistentData.GetGold();
 		currentGold += gold;
@@ -81,7 +81,7 @@ public class PlayerProfile {
 	
 	public static void adjustRubies (int rubies) {
 		if(rubies < 0) {
-			AchievmentsManager.instance.rubiesCount += (int)Mathf.Abs(rubies);
+			AchievmentsManager.instance.rubiesCount += Mathf.Abs(rubies);
 		}
 		int currRubies = PersistentData.GetRubies();
 		currRubies += rubies;
@@ -109,7 +109,7 @@ public class PlayerProfile {
 		
 		LevelResult[] progress = getPlayerProgress().progress;
 		
-		if(progress[locID].status != 2) {
+		if(progress[locID].status != (int)MissionStatus.Completed) {
 			//if it is first passing unlock new world
 			if(locID == 4 || locID == 9 || locID == 14 || locID == 19) {
 				GameplayManager.showNewLocation = true;
@@ -139,13 +139,13 @@ public class PlayerProfile {
 			}
 		}		
 		
-		if(progress[locID].status == 2) {
+		if(progress[locID].status == (int)MissionStatus.Completed) {
 			progress[locID].accuracyStar	= result.accuracyStar == 1 ? result.accuracyStar : progress[locID].accuracyStar;
 			progress[locID].quickStar 		= result.quickStar == 1 ? result.quickStar : progress[locID].quickStar;
 			progress[locID].brockenStar 	= result.brockenStar == 1 ? result.brockenStar : progress[locID].brockenStar;
 			bonus_money = Balance.instance.getBonusMoneyRepeat(locID);
 		} else {
-			result.status = 2;
+			result.status = (int)MissionStatus.Completed;
 			progress[locID] = result;
 			bonus_money = Balance.instance.getBonusMoney(locID);
 		} 
@@ -167,8 +167,8 @@ public class PlayerProfile {
 		
 		//open new mission
 		if(locID < lastMissionId) {
-			if(progress[locID + 1].status == 0)	{
-				progress[locID + 1].status = 1;
+			if(progress[locID + 1].status == (int)MissionStatus.Closed)	{
+				progress[locID + 1].status = (int)MissionStatus.Open;
 			}
 		} else if(currentDifficulty == Difficulty.Hard && !PersistentData.getExtremeAvailable()) {
 			PersistentData.setExtremeAvailable();

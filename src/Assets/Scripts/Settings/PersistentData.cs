@@ -320,7 +320,7 @@ public class PersistentData
 			progress[i]=new LevelResult();
 		}	
 
-		progress [0].status = 1;
+		progress [0].status = (int)MissionStatus.Open;
 
 		string key = player_progress_key_new + diffMode;
 		if (PlayerPrefs.HasKey (key)) {
@@ -358,7 +358,7 @@ public class PersistentData
 		}
 		
 		string progress_s = string.Empty;
-		for (int i = 0; i < 25; i++) {
+		for (int i = 0; i < n; i++) {
 			progress_s += progress [i].status+progress [i].accuracyStar.ToString() + progress [i].quickStar.ToString() + progress [i].brockenStar.ToString();
 		}
 		

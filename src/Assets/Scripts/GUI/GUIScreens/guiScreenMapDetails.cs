@@ -50,8 +50,8 @@ public class guiScreenMapDetails : guiScreenBase {
 		
 		_currentChapter = CompanyManager.currentChapter;
 		_mapBackground = transform.FindChild("Camera/AnchorCenter/Panel/MapBackground").GetComponent<UITexture>();
-		string npcext_ = "Textures/Maps/map" + (_currentChapter+1);
-		_mapBackground.material.mainTexture = (Texture2D)Resources.Load(npcext_);
+		string mapTexturePath = "Textures/Maps/map" + (_currentChapter+1);
+		_mapBackground.material.mainTexture = (Texture2D)Resources.Load(mapTexturePath);
 		_levelInChapter = 5;
 		if(PlayerProfile.currentDifficulty == Difficulty.Normal
 		   && _currentChapter == 4){
@@ -101,7 +101,7 @@ public class guiScreenMapDetails : guiScreenBase {
 	private void	initButton(GameObject button, Vector3 position, LevelResult result)
 	{
 		button.transform.localPosition = position + new Vector3(0,0,-10);
-		if(result.status == 1){
+		if(result.status == (int)MissionStatus.Open){
 			button.transform.FindChild("starBack").gameObject.active = false;
 			button.transform.FindChild("star1").gameObject.active = false;
 			button.transform.FindChild("star2").gameObject.active = false;
@@ -111,9 +111,9 @@ public class guiScreenMapDetails : guiScreenBase {
 			tweenScale.from = new Vector3(1f, 1f, 1f);
 			tweenScale.to = new Vector3(1.5f, 1.5f, 1.5f);
 			tweenScale.style = UITweener.Style.PingPong;
-		}else if(result.status == 0){
+		}else if(result.status == (int)MissionStatus.Closed){
 			button.SetActiveRecursively(false);
-		}else if(result.status == 2){
+		}else if(result.status == (int)MissionStatus.Completed){
 			if(result.accuracyStar == 0){
 				button.transform.FindChild("star1").GetComponent<UISprite>().spriteName = "star_off";
 			}

@@ -29,7 +29,7 @@ public class BonusManager : MonoBehaviour {
 	public void addRandomBonus() {
 		SoundFactory.I.playGetBonusSound();
 		
-		BonusType bonus = (BonusType) Random.Range(0, 7);
+		BonusType bonus = (BonusType) Random.Range(0, (int)BonusType.Count);
 				
 		if(TutorialManager.instance.enabledNow && TutorialManager.instance.currentStage == TutorialStage.USE_BONUS_STAGE) {
 			bonus = BonusType.LightingBonus;

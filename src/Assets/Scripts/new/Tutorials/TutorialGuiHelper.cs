@@ -21,7 +21,7 @@ public class TutorialGuiHelper : guiScreenBase {
 	public void setStage(TutorialStage stage) {
 		Debug.Log (stage.ToString());
 
-		if((int)stage <= 7
+		if(stage <= TutorialStage.AFTER_BONUS_STAGE
 		   && ! SkipButton.activeSelf) {
 			SkipButton.SetActive(true);
 		}
