@@ -10,7 +10,7 @@ public static class Scenes {
 	}
 
 	static GameObject view(string path, string name) {
-		GameObject go = (GameObject)Object.Instantiate(load(path));
+		GameObject go = Object.Instantiate(load(path));
 		go.name = name;
 		return go;
 	}

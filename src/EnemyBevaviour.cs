@@ -48,7 +48,7 @@ public class EnemyBevaviour : MonoBehaviour
 		this._healthController.maxHealth = Balance.instance.getEnemyManowarHealth(mission);
 		if (TutorialManager.isAfterRestart)
 		{
-			this._healthController.curHealth = (int)((float)Balance.instance.getEnemyManowarHealth(mission) * 0.5f);
+			this._healthController.curHealth = (int)(Balance.instance.getEnemyManowarHealth(mission) * 0.5f);
 		} else
 		{
 			this._healthController.curHealth = Balance.instance.getEnemyManowarHealth(mission);
@@ -131,14 +131,14 @@ public class EnemyBevaviour : MonoBehaviour
 			return;
 		}
 		if (!this.weapons [nearestWeaponIndex].isDead) {
-			ManowarHelper component = base.gameObject.GetComponent<ManowarHelper> ();
-			Transform cannonDummy = component.cannon1Dummy;
+			ManowarHelper manowarHelper = base.gameObject.GetComponent<ManowarHelper> ();
+			Transform cannonDummy = manowarHelper.cannon1Dummy;
 			if (nearestWeaponIndex == 0) {
-				cannonDummy = component.cannon1Dummy;
+				cannonDummy = manowarHelper.cannon1Dummy;
 			} else if (nearestWeaponIndex == 1) {
-				cannonDummy = component.cannon2Dummy;
+				cannonDummy = manowarHelper.cannon2Dummy;
 			} else if (nearestWeaponIndex == 2) {
-				cannonDummy = component.cannon3Dummy;
+				cannonDummy = manowarHelper.cannon3Dummy;
 			}
 			GameObject.Find ("InGameGuiGO").GetComponent<INGameGUI> ().placeIce (cannonDummy);
 			this.weapons [nearestWeaponIndex].activateIce ();
@@ -147,33 +147,33 @@ public class EnemyBevaviour : MonoBehaviour
 	
 	private int getNearestWeaponIndex (Vector3 pos)
 	{
-		float num = Mathf.Abs (Vector3.Distance (pos, this.weapons [0].can.transform.position));
-		float num2 = Mathf.Abs (Vector3.Distance (pos, this.weapons [1].can.transform.position));
-		float num3 = Mathf.Abs (Vector3.Distance (pos, this.weapons [2].can.transform.position));
-		int num4;
-		if (num > num2) {
-			if (num2 > num3) {
-				num4 = 2;
+		float dist0 = Mathf.Abs (Vector3.Distance (pos, this.weapons [0].can.transform.position));
+		float dist1 = Mathf.Abs (Vector3.Distance (pos, this.weapons [1].can.transform.position));
+		float dist2 = Mathf.Abs (Vector3.Distance (pos, this.weapons [2].can.transform.position));
+		int nearest;
+		if (dist0 > dist1) {
+			if (dist1 > dist2) {
+				nearest = 2;
 			} else {
-				num4 = 1;
+				nearest = 1;
 			}
-		} else if (num > num3) {
-			num4 = 2;
+		} else if (dist0 > dist2) {
+			nearest = 2;
 		} else {
-			num4 = 0;
+			nearest = 0;
 		}
-		if (this.weapons [num4].isDead) {
+		if (this.weapons [nearest].isDead) {
 			if (!this.weapons [0].isDead) {
-				num4 = 0;
+				nearest = 0;
 			} else if (!this.weapons [1].isDead) {
-				num4 = 1;
+				nearest = 1;
 			} else if (!this.weapons [2].isDead) {
-				num4 = 2;
+				nearest = 2;
 			} else {
-				num4 = -1;
+				nearest = -1;
 			}
 		}
-		return num4;
+		return nearest;
 	}
 	
 	public void dead ()

@@ -23,7 +23,7 @@ public class PathNavigator2 : PathNavigatorBase
 	
 	private EnemyBevaviour behaviour;
 	
-	private global::PlayerBevaviour PlayerBevaviour;
+	private PlayerBevaviour player;
 	
 	private CharacterPath currentPath;
 	
@@ -109,7 +109,7 @@ public class PathNavigator2 : PathNavigatorBase
 			break;
 		}
 		this.characterTransform.position = position;
-		this.characterTransform.LookAt (this.PlayerBevaviour.weapons [index - 1].can.transform);
+		this.characterTransform.LookAt (this.player.weapons [index - 1].can.transform);
 		this.characterTransform.eulerAngles = new Vector3 (0f, this.characterTarget.transform.eulerAngles.y, this.characterTarget.transform.eulerAngles.z);
 	}
 	
@@ -119,7 +119,7 @@ public class PathNavigator2 : PathNavigatorBase
 		if (this.isEnemy) {
 			this.behaviour = base.gameObject.GetComponent<EnemyBevaviour> ();
 		} else {
-			this.PlayerBevaviour = base.gameObject.GetComponent<global::PlayerBevaviour> ();
+			this.player = base.gameObject.GetComponent<PlayerBevaviour> ();
 		}
 		this.characterTransform = this.characterTarget.transform;
 	}
@@ -145,10 +145,10 @@ public class PathNavigator2 : PathNavigatorBase
 						this.characterTarget.GetComponent<Animation> ().Play ("charge");
 						this.characterTransform.LookAt (this.behaviour.weapons [this.currentPlayerPosition].can.transform);
 						this.behaviour.Invoke ("shotSingleplayer", 1f);
-					} else if (global::PlayerBevaviour.currentWeapon != this.currentPlayerPosition) {
+					} else if (PlayerBevaviour.currentWeapon != this.currentPlayerPosition) {
 						this.moveToCurrentCannon ();
 					} else {
-						this.characterTransform.LookAt (this.PlayerBevaviour.weapons [global::PlayerBevaviour.currentWeapon].can.transform);
+						this.characterTransform.LookAt (this.player.weapons [PlayerBevaviour.currentWeapon].can.transform);
 						this.characterTarget.GetComponent<Animation> ().Play ("idle");
 					}
 				}
@@ -166,30 +166,30 @@ public class PathNavigator2 : PathNavigatorBase
 	
 	private void moveToCurrentCannon ()
 	{
-		if (this.currentPlayerPosition == global::PlayerBevaviour.currentWeapon) {
+		if (this.currentPlayerPosition == PlayerBevaviour.currentWeapon) {
 			return;
 		}
 		if (this.currentPlayerPosition == 0) {
-			if (global::PlayerBevaviour.currentWeapon == 1) {
+			if (PlayerBevaviour.currentWeapon == 1) {
 				this.currentPlayerPosition = 1;
 				this.currentPath = this.way1_2;
-			} else if (global::PlayerBevaviour.currentWeapon == 2) {
+			} else if (PlayerBevaviour.currentWeapon == 2) {
 				this.currentPlayerPosition = 2;
 				this.currentPath = this.way1_3;
 			}
 		} else if (this.currentPlayerPosition == 1) {
-			if (global::PlayerBevaviour.currentWeapon == 0) {
+			if (PlayerBevaviour.currentWeapon == 0) {
 				this.currentPlayerPosition = 0;
 				this.currentPath = this.way2_1;
-			} else if (global::PlayerBevaviour.currentWeapon == 2) {
+			} else if (PlayerBevaviour.currentWeapon == 2) {
 				this.currentPlayerPosition = 2;
 				this.currentPath = this.way2_3;
 			}
 		} else if (this.currentPlayerPosition == 2) {
-			if (global::PlayerBevaviour.currentWeapon == 0) {
+			if (PlayerBevaviour.currentWeapon == 0) {
 				this.currentPlayerPosition = 0;
 				this.currentPath = this.way3_1;
-			} else if (global::PlayerBevaviour.currentWeapon == 1) {
+			} else if (PlayerBevaviour.currentWeapon == 1) {
 				this.currentPlayerPosition = 1;
 				this.currentPath = this.way3_2;
 			}

@@ -90,7 +90,7 @@ public class ShopTests {
 		Assert.Contains("rubiesLabelValue5: 300", bank);
 		string buy = launch.Play("tap BuyCoinsButton2\nscreen");
 		Assert.Contains("Billing: purchase com.bang.manowars.coins2 not paid", buy);
-		Assert.Equal("popupWaiting(Clone)", ((object)PurchaseManager.instance._waitingPopupActive as GameObject).name);
+		Assert.Equal("popupWaiting(Clone)", PurchaseManager.instance._waitingPopupActive.name);
 		Assert.Contains("popup: popupPurchaseResult", buy);
 		Assert.Contains("messageLabel: " + StringsManager.instance.getString("PurchaseError"), buy);
 		Assert.Equal(0, PlayerProfile.gold);

@@ -168,7 +168,7 @@ namespace UnityEngine {
 			if (at != null) { clone.tr.lp = at.Value.pos; clone.tr.lr = at.Value.rot; }
 			foreach (var g in EngineHost.Subtree(clone)) { g.isTemplate = false; EngineHost.objects.Add(g); }
 			if (clone.Live) EngineHost.Activate(clone);
-			return original is Component oc ? (Object)map[oc] : clone;
+			return original is Component oc ? map[oc] : clone;
 		}
 
 		static GameObject Copy(GameObject s, Transform parent, Dictionary<Object, Object> map, List<(Component, Component)> pairs) {
@@ -192,7 +192,7 @@ namespace UnityEngine {
 			var l = new List<FieldInfo>();
 			for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
 				foreach (var f in t.GetFields(All))
-					if (!f.IsStatic && !f.IsInitOnly && ((int)f.Attributes & 0x80) == 0 && (f.IsPublic || f.IsDefined(typeof(SerializeField))) && Serializable(f.FieldType)) l.Add(f);
+					if (!f.IsStatic && !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField))) && Serializable(f.FieldType)) l.Add(f);
 			return fieldCache[type] = l.ToArray();
 		}
 		static bool Serializable(Type t) {

@@ -17,7 +17,7 @@ public class CharacterSpawner : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        path = (CharacterPath)character.GetComponent<CharacterPath>();
+        path = character.GetComponent<CharacterPath>();
         if (!TutorialManager.instance.enabledNow)
         {
             Invoke("spawn", spawnInterval);

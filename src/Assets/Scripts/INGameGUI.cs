@@ -56,8 +56,8 @@ public class INGameGUI : MonoBehaviour {
         {
             TutorialManager.instance.setStage(TutorialStage.AFTER_BONUS_STAGE);
             TutorialManager.instance.setEnabled(false);
-            HealthController player = GameObject.Find("EnemyManowar").GetComponent<HealthController>();
-            player.adjust(-player.maxHealth * 0.4f);
+            HealthController enemyHealth = GameObject.Find("EnemyManowar").GetComponent<HealthController>();
+            enemyHealth.adjust(-enemyHealth.maxHealth * 0.4f);
             Invoke("continueTutorial", 1.5f);
         }
         else

@@ -184,8 +184,8 @@ public  class Bullet : MonoBehaviour
 							// если вычисленное расстояние меньше радиуса поражения, то наносим урон этому орудию
 							if (distance < damageRadius) {
 								// расчитываем урон по обычному алгоритму
-								float minDamage = UnityEngine.Random.Range (parentGunInfo.minDmg, parentGunInfo.maxDmg);
-								float dmg = minDamage / shotCount * (1 - parentGunInfo.armor / shotCount / (parentGunInfo.armor / shotCount + 170));
+								float rolledDamage = UnityEngine.Random.Range (parentGunInfo.minDmg, parentGunInfo.maxDmg);
+								float dmg = rolledDamage / shotCount * (1 - parentGunInfo.armor / shotCount / (parentGunInfo.armor / shotCount + 170));
 								if (dmg <= 0) {
 									dmg = 1;
 								}
@@ -236,8 +236,8 @@ public  class Bullet : MonoBehaviour
 							if (distance < damageRadius && !cannon.spawner.isRepairing) {
 								
 								// расчитываем урон по обычному алгоритму
-								float minDamage = UnityEngine.Random.Range (parentGunInfo.minDmg, parentGunInfo.maxDmg);
-								float dmg = minDamage / shotCount * (1 - parentGunInfo.armor / shotCount / (parentGunInfo.armor / shotCount + 170));
+								float rolledDamage = UnityEngine.Random.Range (parentGunInfo.minDmg, parentGunInfo.maxDmg);
+								float dmg = rolledDamage / shotCount * (1 - parentGunInfo.armor / shotCount / (parentGunInfo.armor / shotCount + 170));
 								Logger.Log ("Cannon " + cannon.spawner.parent.cannonType + "(" + cannon.spawner.parent.cannonIndex + ") is damaged. Damage = " + dmg);
 								if (dmg <= 0) {
 									dmg = 1;
@@ -280,9 +280,9 @@ public  class Bullet : MonoBehaviour
 		// метод расчитвает урон наносимый корпусу и отображает его
 		private void calculateDamage (GameObject go, float addDmg, bool isEnemy = false)
 		{
-			float minDamage = UnityEngine.Random.Range (parentGunInfo.minDmg, parentGunInfo.maxDmg);
+			float rolledDamage = UnityEngine.Random.Range (parentGunInfo.minDmg, parentGunInfo.maxDmg);
 			HealthController hc = go.GetComponent<HealthController>();
-			int dmg = (int)(minDamage / shotCount * (1 - (float)hc.armor / shotCount / ((float)hc.armor / shotCount + 170)) + addDmg);
+			int dmg = (int)(rolledDamage / shotCount * (1 - (float)hc.armor / shotCount / ((float)hc.armor / shotCount + 170)) + addDmg);
 			if (dmg <= 1) {
 				dmg = 1;
 			}

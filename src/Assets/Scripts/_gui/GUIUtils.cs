@@ -26,16 +26,15 @@ public class GUIUtils
 			bool isDisabledSprite = spriteName.EndsWith("_disabled");
 			button.FindChild("Background").GetComponent<UISprite>().spriteName = ((!enabled) ? (isDisabledSprite ? spriteName : (spriteName + "_disabled")) : (isDisabledSprite ? spriteName.Remove(spriteName.Length - 9) : spriteName));
 		}
-		UILabel[] componentsInChildren = button.GetComponentsInChildren<UILabel>();
-		foreach (UILabel uILabel in componentsInChildren)
+		foreach (UILabel label in button.GetComponentsInChildren<UILabel>())
 		{
 			if (enabled)
 			{
-				uILabel.alpha = 1f;
+				label.alpha = 1f;
 			}
 			else
 			{
-				uILabel.alpha = 0.5f;
+				label.alpha = 0.5f;
 			}
 		}
 	}

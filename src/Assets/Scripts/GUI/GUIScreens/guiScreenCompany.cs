@@ -45,8 +45,8 @@ public class guiScreenCompany : guiScreenBase {
 	
 	private void	build()
 	{
-		string npcextName = "mission_" + PlayerProfile.getPlayerProgress().currentMission.ToString();
-		_briefingLabel.text = StringsManager.instance.getString(npcextName);
+		string briefingKey = "mission_" + PlayerProfile.getPlayerProgress().currentMission.ToString();
+		_briefingLabel.text = StringsManager.instance.getString(briefingKey);
 		_backButtonLabel.text = StringsManager.instance.getString("Back");
 		_startButtonLabel.text = StringsManager.instance.getString("Play");
 	}

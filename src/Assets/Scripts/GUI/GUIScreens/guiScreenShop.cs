@@ -362,13 +362,13 @@ public class guiScreenShop : guiScreenBase
 		}
 	}
 
-	public void EquipManowar(ManowarTypes _selectedManowar)
+	public void EquipManowar(ManowarTypes manowarType)
 	{
-		if (_selectedManowar == ManowarTypes.manowar21) 	
+		if (manowarType == ManowarTypes.manowar21) 	
 			AchievmentsManager.instance.manowarTarantul = true;
 		
-		AnalyticsManager.instance.buyItemEvent(_selectedManowar.ToString());
-		PlayerProfile.inventory.updateManowar(_selectedManowar);
+		AnalyticsManager.instance.buyItemEvent(manowarType.ToString());
+		PlayerProfile.inventory.updateManowar(manowarType);
 
 		//we give back some money for exchange a manowar
 		if (Balance.instance.manowars[MainMenu.I.manowar_slots_script2.type].moneyType == MoneyType.Gold)
@@ -376,10 +376,10 @@ public class guiScreenShop : guiScreenBase
 		else if (Balance.instance.manowars[MainMenu.I.manowar_slots_script2.type].moneyType == MoneyType.Rubies)
 			PlayerProfile.adjustRubies(Balance.instance.manowars[MainMenu.I.manowar_slots_script2.type].costRubies);
 
-		if (Balance.instance.manowars[_selectedManowar].moneyType == MoneyType.Gold)
-			PlayerProfile.adjustGold(-Balance.instance.manowars[_selectedManowar].cost);
-		else if (Balance.instance.manowars[_selectedManowar].moneyType == MoneyType.Rubies)
-			PlayerProfile.adjustRubies(-Balance.instance.manowars[_selectedManowar].costRubies);
+		if (Balance.instance.manowars[manowarType].moneyType == MoneyType.Gold)
+			PlayerProfile.adjustGold(-Balance.instance.manowars[manowarType].cost);
+		else if (Balance.instance.manowars[manowarType].moneyType == MoneyType.Rubies)
+			PlayerProfile.adjustRubies(-Balance.instance.manowars[manowarType].costRubies);
 
 		SoundFactory.I.playMoneySound();
 
@@ -406,9 +406,9 @@ public class guiScreenShop : guiScreenBase
 		{
 			manowarItem m = _gridManowars.transform.GetChild(i).gameObject.GetComponent<manowarItem>();
 			
-			if (m.type == _selectedManowar)
+			if (m.type == manowarType)
 			{
-				m.buildInfo(_selectedManowar);
+				m.buildInfo(manowarType);
 				break;
 			}
 		}

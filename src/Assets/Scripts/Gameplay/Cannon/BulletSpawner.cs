@@ -223,8 +223,8 @@ public class BulletSpawner : MonoBehaviour
 			spawnedProjectile = (GameObject)Instantiate(projectile, spawnPoint.position, spawnPoint.rotation);
 		}
 		
-		GunTypes I = ResourceManager.I.getCannonTypeFromName(cannonTypeName);
-		spawnedProjectile.GetComponent<Bullet>().parentGunInfo = Balance.instance.cannons[I];
+		GunTypes gunType = ResourceManager.I.getCannonTypeFromName(cannonTypeName);
+		spawnedProjectile.GetComponent<Bullet>().parentGunInfo = Balance.instance.cannons[gunType];
 		spawnedProjectile.GetComponent<Bullet>().shotCount = fakeShotCount;
 		spawnedProjectile.GetComponent<Bullet>().shotInterval = shotInterval;
 		spawnedProjectile.GetComponent<Bullet>().currentShot = shotCounter;
@@ -284,18 +284,17 @@ public class BulletSpawner : MonoBehaviour
 			//Аудио
 			if(shotCounter == 1)
 			{
-				SoundFactory.I.playAdvancedShotSound(I, volume);
+				SoundFactory.I.playAdvancedShotSound(gunType, volume);
 			}
 			else if(shotCounter == shotCount + 1)
 			{
-				SoundFactory.I.playAdvancedShotSound(I, volume);
+				SoundFactory.I.playAdvancedShotSound(gunType, volume);
 			}
 			
 		}
 		else
 		{
-			int T = Balance.instance.cannons[I].gunType;
-			SoundFactory.I.playShotSound(I, T, volume);
+			SoundFactory.I.playShotSound(gunType, Balance.instance.cannons[gunType].gunType, volume);
 		}
 
 		float volume2 = 0.3f;
@@ -303,7 +302,7 @@ public class BulletSpawner : MonoBehaviour
 		if (isPlayer)
 			volume2 = 1f;
 
-		SoundFactory.I.playBulletSound(I, volume2);
+		SoundFactory.I.playBulletSound(gunType, volume2);
 
 		//2 выстрела = останавливаем и запускаем процаллер перезарядки
 		if (shotCounter == shotCount)

@@ -35,9 +35,7 @@ public class Cannon
 		else
 		{
 		
-		string prefsPath = "Prefabs/cannons/" + prefabName;
-		
-		can = (GameObject)Object.Instantiate(Resources.Load(prefsPath), dummy.position, dummy.rotation);
+		can = (GameObject)Object.Instantiate(Resources.Load("Prefabs/cannons/" + prefabName), dummy.position, dummy.rotation);
 		spawner = can.GetComponent<BulletSpawner>();
 		spawner.isPlayer = isPlayer;
 		
@@ -47,15 +45,15 @@ public class Cannon
 		
 		spawner.cannonTypeName = prefabName;
 		
-		GunTypes T = ResourceManager.I.getCannonTypeFromName(prefabName);
+		GunTypes gunType = ResourceManager.I.getCannonTypeFromName(prefabName);
 		
-		if (Balance.instance.cannons[T].gunType == 3 && spawner.anim != null)
+		if (Balance.instance.cannons[gunType].gunType == (int)CannonCategory.speed && spawner.anim != null)
 		{
-			spawner.reloadTime = Balance.instance.cannons[T].cooldown;
+			spawner.reloadTime = Balance.instance.cannons[gunType].cooldown;
 		}
 		else
 		{
-			spawner.reloadTime = Balance.instance.cannons[T].cooldown;	
+			spawner.reloadTime = Balance.instance.cannons[gunType].cooldown;	
 		}
 		
 		
@@ -81,8 +79,8 @@ public class Cannon
 		smokeParticle.transform.position = new Vector3(smokeParticle.transform.position.x,smokeParticle.transform.position.y + 0.5f, smokeParticle.transform.position.z);
 		smokeParticle.active = false;
 		
-		health.maxHealth = Balance.instance.cannons[T].health * 2;
-		health.armor = Balance.instance.cannons[T].armor;
+		health.maxHealth = Balance.instance.cannons[gunType].health * 2;
+		health.armor = Balance.instance.cannons[gunType].armor;
 		
 		health.calculate();
 

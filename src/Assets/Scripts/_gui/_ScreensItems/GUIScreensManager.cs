@@ -58,8 +58,7 @@ public class GUIScreensManager : MonoBehaviour
 				_instance = (GUIScreensManager)Object.FindObjectOfType(typeof(GUIScreensManager));
 				if (_instance == null)
 				{
-					GameObject gameObject = new GameObject("GUIScreensManager");
-					_instance = gameObject.AddComponent<GUIScreensManager>();
+					_instance = new GameObject("GUIScreensManager").AddComponent<GUIScreensManager>();
 				}
 			}
 			return _instance;
@@ -121,8 +120,7 @@ public class GUIScreensManager : MonoBehaviour
 		{
 			if (_currentWindow != null)
 			{
-				Transform transform = _currentWindow.transform.root;
-				Object.Destroy(transform.gameObject);
+				Object.Destroy(_currentWindow.transform.root.gameObject);
 				_currentWindow = null;
 			}
 			_currentScreen = screenType;
@@ -132,13 +130,12 @@ public class GUIScreensManager : MonoBehaviour
 			CameraMover.I.ChangeCameraPos(oldTypeFromNew(screenType), 0f);
 			_previousScreen = _currentScreen;
 			_currentScreen = screenType;
-			GameObject gameObject = _currentWindow;
+			GameObject oldWindow = _currentWindow;
 			_currentWindow = (GameObject)Object.Instantiate(_screenTemplates[screenType]);
-			if (gameObject != null)
+			if (oldWindow != null)
 			{
-				Transform transform2 = gameObject.transform.root;
-				Object.Destroy(transform2.gameObject);
-				gameObject = null;
+				Object.Destroy(oldWindow.transform.root.gameObject);
+				oldWindow = null;
 			}
 		}
 		else
